@@ -1,5 +1,4 @@
 using PresenceBoard.Controller.DB;
-using PresenceBoard.Controller.Query;
 using PresenceBoard.Controller.Item;
 using PresenceBoard.Controller.State;
 using System.Data;

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using PresenceBoard.Controller.DB;
-using PresenceBoard.Controller.Query;
 using PresenceBoard.Controller.State;
 
 namespace PresenceBoard.Controller

@@ -1,6 +1,5 @@
 using System.Data;
 using PresenceBoard.Controller.DB;
-using PresenceBoard.Controller.Query;
 using PresenceBoard.Controller.State;
 
 namespace PresenceBoard.Controller

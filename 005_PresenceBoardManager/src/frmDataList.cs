@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
 
-using PresenceBoardManager.Data;
 using PresenceBoardManager.View;
 
 namespace PresenceBoardManager {
