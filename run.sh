@@ -1,15 +1,75 @@
 #!/usr/bin/env bash
 # PresenceBoard: build, start what the program needs on this machine, run the tests.
-#   bash run.sh build | test
+#   bash run.sh build    build everything
+#   bash run.sh test     build, start the stand-ins on a fresh database, install it, run the tests, stop
+#   bash run.sh start    build, start the stand-ins, install or upgrade the database, leave them running
+#   bash run.sh stop     stop what start left running
 set -e
 cd "$(dirname "$0")"
 ROOT=$PWD
 RUN=$ROOT/.run
 NUGET=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')
 XUNIT=$NUGET/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
+SQL_PORT=${PB_SQL_PORT:-1433}
+export NTLM_USER_FILE=$ROOT/stubs/SqlServer/ntlm_users
 
 build() {
 	dotnet build PresenceBoard.sln -nologo -v q
+}
+
+wait_port() {
+	for i in $(seq 1 100); do
+		(exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0
+		sleep 0.2
+	done
+	echo "nothing answers on port $1" >&2
+	return 1
+}
+
+# starts a program in the background, its pid kept under .run/ for stop
+spawn() {
+	local name=$1
+	shift
+	"$@" > "$RUN/$name.log" 2>&1 &
+	echo $! > "$RUN/$name.pid"
+}
+
+stop() {
+	for f in "$RUN"/*.pid; do
+		[ -e "$f" ] || continue
+		kill "$(cat "$f")" 2>/dev/null || true
+		rm -f "$f"
+	done
+	sleep 1
+}
+
+start_database() {
+	mkdir -p "$RUN"
+	if [ ! -d "$RUN/mysql" ]; then
+		mariadb-install-db --no-defaults --datadir="$RUN/mysql" --user=root \
+			--auth-root-authentication-method=normal --skip-test-db > "$RUN/mariadb-install.log" 2>&1
+	fi
+	spawn mariadb mariadbd --no-defaults --datadir="$RUN/mysql" --user=root --socket="$RUN/mysql.sock" \
+		--skip-networking --pid-file="$RUN/mysql/mariadbd.pid" --lower-case-table-names=1 \
+		--character-set-server=utf8mb4 --collation-server=utf8mb4_general_ci
+	for i in $(seq 1 100); do [ -S "$RUN/mysql.sock" ] && break; sleep 0.2; done
+	spawn sqlserver dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll \
+		--address 127.0.0.1 --port "$SQL_PORT" --mariadb "Server=$RUN/mysql.sock;Protocol=Unix;User ID=root"
+	wait_port "$SQL_PORT"
+}
+
+# the database is installed by the project's own installer, run by the installutil stand-in
+install_database() {
+	local newcreate=1
+	[ -d "$RUN/mysql/presenceboard" ] && newcreate=0
+	mono stubs/installutil/bin/Debug/net48/installutil.exe /svname=127.0.0.1,$SQL_PORT \
+		/newcreate=$newcreate /validmsg=1 001_DBInstaller/bin/Debug/net48/DBInstaller.dll
+}
+
+start() {
+	stop
+	start_database
+	install_database
 }
 
 run_tests() {
@@ -18,6 +78,15 @@ run_tests() {
 
 case "$1" in
 	build) build ;;
-	test) build; run_tests ;;
-	*) echo "usage: bash run.sh build|test" >&2; exit 2 ;;
+	test)
+		build
+		stop
+		rm -rf "$RUN/mysql"
+		trap stop EXIT
+		start
+		run_tests
+		;;
+	start) build; start ;;
+	stop) stop ;;
+	*) echo "usage: bash run.sh build|test|start|stop" >&2; exit 2 ;;
 esac

@@ -1,0 +1,621 @@
+// Stand-in for SQL Server (not the product): the TDS side of one client connection.
+// It speaks what System.Data.SqlClient sends (PRELOGIN, LOGIN7 with a SQL or SSPI sign-in,
+// SQL batches, RPC calls, transaction requests) and hands the T-SQL to the Engine.
+using System.Net.Sockets;
+using System.Text;
+
+namespace SqlServerStandIn;
+
+/// <summary>A parameter of an RPC call, with its TYPE_INFO as the client sent it.</summary>
+sealed class RpcParam
+{
+	public string Name;
+	public bool Output;
+	public byte Type;
+	public int MaxLen;
+	public byte Precision, Scale;
+	public byte[] TypeInfo;
+	public object Value;
+}
+
+/// <summary>A buffered result set.</summary>
+sealed class ResultSet
+{
+	public string[] Names;
+	public Type[] Types;
+	public List<object[]> Rows = new();
+}
+
+interface IOutput
+{
+	void Rows(ResultSet rs);
+	void Done(bool inProc, long count, bool hasCount);
+	void Error(int number, string message, string proc);
+	void Database(string name);
+	void ReturnStatus(int value);
+	void ReturnValue(RpcParam p);
+}
+
+sealed class TdsConnection : IOutput
+{
+	static readonly byte[] Collation = { 0x11, 0x04, 0xD0, 0x00, 0x00 };	// Japanese_CI_AS, LCID 0x0411
+	static readonly Encoding Ansi;
+	static readonly DateTime Base = new DateTime(1900, 1, 1);
+
+	static TdsConnection()
+	{
+		Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+		Ansi = Encoding.GetEncoding(932);
+	}
+
+	readonly NetworkStream net;
+	readonly Engine engine;
+	readonly MemoryStream buf = new();
+	int packetSize = 4096;
+	bool error;
+	long transaction;
+
+	public TdsConnection(TcpClient client, string mariaDb)
+	{
+		net = client.GetStream();
+		engine = new Engine(mariaDb, this);
+	}
+
+	public void Run()
+	{
+		try
+		{
+			while (true)
+			{
+				byte type, status;
+				byte[] msg = ReadMessage(out type, out status);
+				if (msg == null)
+				{
+					return;
+				}
+				if ((status & 0x08) != 0)
+				{
+					engine.Reset();
+				}
+				switch (type)
+				{
+					case 0x12: Prelogin(); break;
+					case 0x10: Login(msg); break;
+					case 0x01: Batch(msg); break;
+					case 0x03: Rpc(msg); break;
+					case 0x0E: Transaction(msg); break;
+					case 0x06: Done(0x20, 0, 0xFD); Flush(); break;
+					default: break;
+				}
+			}
+		}
+		catch (IOException)
+		{
+		}
+		finally
+		{
+			engine.Dispose();
+		}
+	}
+
+	#region packets
+
+	byte[] ReadMessage(out byte type, out byte status)
+	{
+		var msg = new MemoryStream();
+		var head = new byte[8];
+		type = 0;
+		status = 0;
+		while (true)
+		{
+			if (!ReadFull(head, 8))
+			{
+				return null;
+			}
+			if (msg.Length == 0)
+			{
+				type = head[0];
+				status = head[1];
+			}
+			int len = (head[2] << 8) | head[3];
+			var body = new byte[len - 8];
+			if (!ReadFull(body, body.Length))
+			{
+				return null;
+			}
+			msg.Write(body);
+			if ((head[1] & 0x01) != 0)
+			{
+				return msg.ToArray();
+			}
+		}
+	}
+
+	bool ReadFull(byte[] b, int n)
+	{
+		int got = 0;
+		while (got < n)
+		{
+			int r = net.Read(b, got, n - got);
+			if (r <= 0)
+			{
+				return false;
+			}
+			got += r;
+		}
+		return true;
+	}
+
+	void Flush()
+	{
+		byte[] data = buf.ToArray();
+		buf.SetLength(0);
+		int max = packetSize - 8, pos = 0, id = 1;
+		do
+		{
+			int n = Math.Min(max, data.Length - pos);
+			bool last = pos + n >= data.Length;
+			var head = new byte[] { 0x04, (byte)(last ? 1 : 0), (byte)((n + 8) >> 8), (byte)((n + 8) & 0xFF), 0, 0, (byte)id++, 0 };
+			net.Write(head);
+			net.Write(data, pos, n);
+			pos += n;
+		}
+		while (pos < data.Length);
+		net.Flush();
+		error = false;
+	}
+
+	void B(byte v) { buf.WriteByte(v); }
+	void U16(int v) { B((byte)v); B((byte)(v >> 8)); }
+	void I32(int v) { U16(v & 0xFFFF); U16((v >> 16) & 0xFFFF); }
+	void I64(long v) { I32((int)v); I32((int)(v >> 32)); }
+	void Bytes(byte[] b) { buf.Write(b); }
+	void BVarChar(string s) { B((byte)s.Length); Bytes(Encoding.Unicode.GetBytes(s)); }
+	void UsVarChar(string s) { U16(s.Length); Bytes(Encoding.Unicode.GetBytes(s)); }
+
+	#endregion
+
+	#region login
+
+	void Prelogin()
+	{
+		// VERSION 11.0.2100.0 and ENCRYPT_NOT_SUP: the client then stays on plain text.
+		Bytes(new byte[] { 0x00, 0x00, 0x0B, 0x00, 0x06, 0x01, 0x00, 0x11, 0x00, 0x01, 0xFF,
+			0x0B, 0x00, 0x08, 0x34, 0x00, 0x00, 0x02 });
+		Flush();
+	}
+
+	void Login(byte[] msg)
+	{
+		packetSize = Math.Clamp(BitConverter.ToInt32(msg, 8), 512, 32767);
+		string user = LoginString(msg, 40);
+		string database = LoginString(msg, 68);
+		// Integrated security sends an SSPI token in place of a user name; like the sign-in
+		// itself, it is taken without checking.
+		if (database == "")
+		{
+			database = "master";
+		}
+		string err = engine.Open(database);
+		if (err != null)
+		{
+			Error(4060, "Cannot open database \"" + database + "\" requested by the login. The login failed.", "");
+			Done(0x02, 0, 0xFD);
+			Flush();
+			return;
+		}
+		Database(database);
+		B(0xE3); U16(8); B(7); B(5); Bytes(Collation); B(0);
+		B(0xAD);
+		string prog = "Microsoft SQL Server";
+		U16(1 + 4 + 1 + prog.Length * 2 + 4);
+		B(1); Bytes(new byte[] { 0x74, 0x00, 0x00, 0x04 }); BVarChar(prog); Bytes(new byte[] { 0x0B, 0x00, 0x08, 0x34 });
+		string size = packetSize.ToString();
+		B(0xE3); U16(3 + size.Length * 2 + 8); B(4); BVarChar(size); BVarChar("4096");
+		Done(0, 0, 0xFD);
+		Flush();
+	}
+
+	static string LoginString(byte[] msg, int at)
+	{
+		int off = BitConverter.ToUInt16(msg, at), len = BitConverter.ToUInt16(msg, at + 2);
+		return Encoding.Unicode.GetString(msg, off, len * 2);
+	}
+
+	#endregion
+
+	#region requests
+
+	static int SkipHeaders(byte[] msg)
+	{
+		return msg.Length >= 4 ? BitConverter.ToInt32(msg, 0) : 0;
+	}
+
+	void Batch(byte[] msg)
+	{
+		int start = SkipHeaders(msg);
+		string sql = Encoding.Unicode.GetString(msg, start, msg.Length - start);
+		engine.Batch(sql);
+		Done((ushort)(error ? 0x02 : 0), 0, 0xFD);
+		Flush();
+	}
+
+	void Rpc(byte[] msg)
+	{
+		int pos = SkipHeaders(msg);
+		int nameLen = BitConverter.ToUInt16(msg, pos);
+		pos += 2;
+		string name;
+		if (nameLen == 0xFFFF)
+		{
+			name = "#" + BitConverter.ToUInt16(msg, pos);
+			pos += 2;
+		}
+		else
+		{
+			name = Encoding.Unicode.GetString(msg, pos, nameLen * 2);
+			pos += nameLen * 2;
+		}
+		pos += 2;
+		var ps = new List<RpcParam>();
+		while (pos < msg.Length)
+		{
+			var p = new RpcParam();
+			int n = msg[pos++];
+			p.Name = Encoding.Unicode.GetString(msg, pos, n * 2);
+			pos += n * 2;
+			p.Output = (msg[pos++] & 0x01) != 0;
+			int ti = pos;
+			ReadTypeInfo(msg, ref pos, p);
+			p.TypeInfo = msg[ti..pos];
+			p.Value = ReadValue(msg, ref pos, p);
+			ps.Add(p);
+		}
+		int? status = engine.Rpc(name, ps);
+		foreach (var p in ps)
+		{
+			if (p.Output)
+			{
+				ReturnValue(p);
+			}
+		}
+		if (status != null)
+		{
+			ReturnStatus(status.Value);
+		}
+		Done((ushort)(error ? 0x02 : 0), 0, 0xFE);
+		Flush();
+	}
+
+	void Transaction(byte[] msg)
+	{
+		// Client-side transactions (SqlConnection.BeginTransaction) are not used by the program.
+		Error(50000, "Transaction manager requests are not supported by this stand-in.", "");
+		Done(0x02, 0, 0xFD);
+		Flush();
+	}
+
+	#endregion
+
+	#region types
+
+	static void ReadTypeInfo(byte[] m, ref int pos, RpcParam p)
+	{
+		p.Type = m[pos++];
+		switch (p.Type)
+		{
+			case 0x26: case 0x68: case 0x6D: case 0x6F: case 0x24: case 0x6E:
+				p.MaxLen = m[pos++];
+				break;
+			case 0x6A: case 0x6C:
+				p.MaxLen = m[pos++];
+				p.Precision = m[pos++];
+				p.Scale = m[pos++];
+				break;
+			case 0xA5: case 0xAD:
+				p.MaxLen = BitConverter.ToUInt16(m, pos);
+				pos += 2;
+				break;
+			case 0xA7: case 0xAF: case 0xE7: case 0xEF:
+				p.MaxLen = BitConverter.ToUInt16(m, pos);
+				pos += 7;
+				break;
+			case 0x30: p.MaxLen = 1; break;
+			case 0x32: p.MaxLen = 1; break;
+			case 0x34: p.MaxLen = 2; break;
+			case 0x38: p.MaxLen = 4; break;
+			case 0x7F: p.MaxLen = 8; break;
+			case 0x3D: p.MaxLen = 8; break;
+			case 0x3E: p.MaxLen = 8; break;
+			default:
+				throw new NotSupportedException("parameter type 0x" + p.Type.ToString("X2"));
+		}
+	}
+
+	static object ReadValue(byte[] m, ref int pos, RpcParam p)
+	{
+		int len;
+		switch (p.Type)
+		{
+			case 0xA5: case 0xAD: case 0xA7: case 0xAF: case 0xE7: case 0xEF:
+				byte[] data;
+				if (p.MaxLen == 0xFFFF)
+				{
+					long total = BitConverter.ToInt64(m, pos);
+					pos += 8;
+					if (total == -1)
+					{
+						return DBNull.Value;
+					}
+					var plp = new MemoryStream();
+					while (true)
+					{
+						int chunk = BitConverter.ToInt32(m, pos);
+						pos += 4;
+						if (chunk == 0)
+						{
+							break;
+						}
+						plp.Write(m, pos, chunk);
+						pos += chunk;
+					}
+					data = plp.ToArray();
+				}
+				else
+				{
+					len = BitConverter.ToUInt16(m, pos);
+					pos += 2;
+					if (len == 0xFFFF)
+					{
+						return DBNull.Value;
+					}
+					data = m[pos..(pos + len)];
+					pos += len;
+				}
+				if (p.Type == 0xE7 || p.Type == 0xEF)
+				{
+					return Encoding.Unicode.GetString(data);
+				}
+				if (p.Type == 0xA7 || p.Type == 0xAF)
+				{
+					return Ansi.GetString(data);
+				}
+				return data;
+			case 0x30: case 0x32: case 0x34: case 0x38: case 0x7F: case 0x3D: case 0x3E:
+				len = p.MaxLen;
+				break;
+			default:
+				len = m[pos++];
+				break;
+		}
+		if (len == 0)
+		{
+			return DBNull.Value;
+		}
+		object v;
+		switch (p.Type)
+		{
+			case 0x32: case 0x68:
+				v = m[pos] != 0;
+				break;
+			case 0x3D: case 0x6F:
+				v = len == 4
+					? Base.AddDays(BitConverter.ToUInt16(m, pos)).AddMinutes(BitConverter.ToUInt16(m, pos + 2))
+					: Base.AddDays(BitConverter.ToInt32(m, pos)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(m, pos + 4) / 0.3));
+				break;
+			case 0x3E: case 0x6D:
+				v = len == 4 ? BitConverter.ToSingle(m, pos) : BitConverter.ToDouble(m, pos);
+				break;
+			case 0x24:
+				v = new Guid(m[pos..(pos + 16)]);
+				break;
+			case 0x6A: case 0x6C:
+				var mag = new byte[16];
+				Array.Copy(m, pos + 1, mag, 0, len - 1);
+				decimal d = new decimal(BitConverter.ToInt32(mag, 0), BitConverter.ToInt32(mag, 4), BitConverter.ToInt32(mag, 8), m[pos] == 0, p.Scale);
+				v = d;
+				break;
+			default:
+				v = len == 1 ? m[pos] : len == 2 ? BitConverter.ToInt16(m, pos) : len == 4 ? BitConverter.ToInt32(m, pos) : (object)BitConverter.ToInt64(m, pos);
+				break;
+		}
+		pos += len;
+		return v;
+	}
+
+	/// <summary>TYPE_INFO of a result column, chosen from the values it holds.</summary>
+	static byte ColumnType(ResultSet rs, int c, out int len)
+	{
+		Type t = rs.Types[c];
+		len = 0;
+		if (t == typeof(int) || t == typeof(short) || t == typeof(sbyte) || t == typeof(byte) || t == typeof(ushort))
+		{
+			len = 4;
+			return 0x26;
+		}
+		if (t == typeof(long) || t == typeof(uint) || t == typeof(ulong))
+		{
+			// COUNT(*) and the like are bigint in MariaDB but int in T-SQL.
+			len = rs.Rows.All(r => r[c] is DBNull || (Convert.ToDecimal(r[c]) >= int.MinValue && Convert.ToDecimal(r[c]) <= int.MaxValue)) ? 4 : 8;
+			return 0x26;
+		}
+		if (t == typeof(bool)) { len = 1; return 0x68; }
+		if (t == typeof(double) || t == typeof(float) || t == typeof(decimal)) { len = 8; return 0x6D; }
+		if (t == typeof(DateTime)) { len = 8; return 0x6F; }
+		if (t == typeof(Guid)) { len = 16; return 0x24; }
+		if (t == typeof(byte[])) { len = 8000; return 0xA5; }
+		len = 8000;
+		return 0xE7;
+	}
+
+	void WriteTypeInfo(byte type, int len, byte[] typeInfo)
+	{
+		if (typeInfo != null)
+		{
+			Bytes(typeInfo);
+			return;
+		}
+		B(type);
+		switch (type)
+		{
+			case 0xA5: U16(len); break;
+			case 0xE7: U16(len); Bytes(Collation); break;
+			default: B((byte)len); break;
+		}
+	}
+
+	void WriteValue(byte type, int len, byte scale, object v)
+	{
+		if (v == null || v is DBNull)
+		{
+			if (type == 0xA5 || type == 0xAD || type == 0xA7 || type == 0xAF || type == 0xE7 || type == 0xEF)
+			{
+				U16(0xFFFF);
+			}
+			else
+			{
+				B(0);
+			}
+			return;
+		}
+		switch (type)
+		{
+			case 0x26:
+				long n = Convert.ToInt64(v);
+				B((byte)len);
+				if (len == 1) B((byte)n); else if (len == 2) U16((int)n); else if (len == 4) I32((int)n); else I64(n);
+				break;
+			case 0x68:
+				B(1); B((byte)(Convert.ToBoolean(v) ? 1 : 0));
+				break;
+			case 0x6D:
+				double f = Convert.ToDouble(v);
+				B((byte)len);
+				Bytes(len == 4 ? BitConverter.GetBytes((float)f) : BitConverter.GetBytes(f));
+				break;
+			case 0x6F:
+				DateTime dt = Convert.ToDateTime(v);
+				if (len == 4)
+				{
+					B(4); U16((dt.Date - Base).Days); U16((int)dt.TimeOfDay.TotalMinutes);
+				}
+				else
+				{
+					B(8); I32((dt.Date - Base).Days); I32((int)Math.Round(dt.TimeOfDay.TotalMilliseconds * 0.3));
+				}
+				break;
+			case 0x24:
+				B(16); Bytes((v is Guid g ? g : new Guid(v.ToString())).ToByteArray());
+				break;
+			case 0x6A: case 0x6C:
+				decimal d = Math.Round(Convert.ToDecimal(v), scale);
+				int[] bits = decimal.GetBits(d * (decimal)Math.Pow(10, scale - ((decimal.GetBits(d)[3] >> 16) & 0xFF)));
+				B((byte)len); B((byte)(d < 0 ? 0 : 1));
+				var mag = new byte[len - 1];
+				Array.Copy(BitConverter.GetBytes(bits[0]), 0, mag, 0, Math.Min(4, mag.Length));
+				if (mag.Length > 4) Array.Copy(BitConverter.GetBytes(bits[1]), 0, mag, 4, Math.Min(4, mag.Length - 4));
+				if (mag.Length > 8) Array.Copy(BitConverter.GetBytes(bits[2]), 0, mag, 8, Math.Min(4, mag.Length - 8));
+				Bytes(mag);
+				break;
+			case 0xA5: case 0xAD:
+				byte[] b = (byte[])v;
+				U16(b.Length); Bytes(b);
+				break;
+			default:
+				string s = v is DateTime t ? t.ToString("yyyy/MM/dd H:mm:ss") : v.ToString();
+				byte[] text = type == 0xA7 || type == 0xAF ? Ansi.GetBytes(s) : Encoding.Unicode.GetBytes(s);
+				if (len != 0xFFFF && text.Length > len)
+				{
+					text = text[..len];
+				}
+				U16(text.Length); Bytes(text);
+				break;
+		}
+	}
+
+	#endregion
+
+	#region IOutput
+
+	public void Rows(ResultSet rs)
+	{
+		int n = rs.Names.Length;
+		var types = new byte[n];
+		var lens = new int[n];
+		B(0x81); U16(n);
+		for (int c = 0; c < n; c++)
+		{
+			types[c] = ColumnType(rs, c, out lens[c]);
+			I32(0); U16(0x0009);
+			WriteTypeInfo(types[c], lens[c], null);
+			BVarChar(rs.Names[c]);
+		}
+		foreach (var row in rs.Rows)
+		{
+			B(0xD1);
+			for (int c = 0; c < n; c++)
+			{
+				WriteValue(types[c], lens[c], 0, row[c]);
+			}
+		}
+	}
+
+	public void Done(bool inProc, long count, bool hasCount)
+	{
+		Done((ushort)(0x01 | (hasCount ? 0x10 : 0) | (error ? 0x02 : 0)), count, inProc ? (byte)0xFF : (byte)0xFD);
+		error = false;
+	}
+
+	void Done(ushort status, long count, byte token)
+	{
+		B(token); U16(status); U16(0xC1); I64(count);
+	}
+
+	public void Error(int number, string message, string proc)
+	{
+		error = true;
+		Console.WriteLine("error " + number + (proc != "" ? " in " + proc : "") + ": " + message);
+		string server = "PBSQL";
+		B(0xAA);
+		U16(4 + 1 + 1 + 2 + message.Length * 2 + 1 + server.Length * 2 + 1 + proc.Length * 2 + 4);
+		I32(number); B(1); B(16); UsVarChar(message); BVarChar(server); BVarChar(proc); I32(1);
+	}
+
+	public void Database(string name)
+	{
+		B(0xE3); U16(3 + name.Length * 2 + 12); B(1); BVarChar(name); BVarChar("master");
+	}
+
+	public void ReturnStatus(int value)
+	{
+		B(0x79); I32(value);
+	}
+
+	public void ReturnValue(RpcParam p)
+	{
+		B(0xAC); U16(0); BVarChar(p.Name); B(1); I32(0); U16(0x0009);
+		WriteTypeInfo(p.Type, p.MaxLen, p.TypeInfo);
+		byte type = p.Type;
+		int len = p.MaxLen;
+		switch (type)
+		{
+			case 0x30: case 0x34: case 0x38: case 0x7F: type = 0x26; break;
+			case 0x32: type = 0x68; break;
+			case 0x3D: type = 0x6F; break;
+			case 0x3E: type = 0x6D; break;
+		}
+		if (type != p.Type)
+		{
+			// Fixed-length types carry no length byte.
+			long at = buf.Position;
+			WriteValue(type, len, p.Scale, p.Value);
+			byte[] all = buf.ToArray();
+			buf.SetLength(at);
+			buf.Write(all, (int)at + 1, all.Length - (int)at - 1);
+			return;
+		}
+		WriteValue(type, len, p.Scale, p.Value);
+	}
+
+	#endregion
+}
