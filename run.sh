@@ -2,7 +2,8 @@
 # PresenceBoard: build, start what the program needs on this machine, run the tests.
 #   bash run.sh build    build everything
 #   bash run.sh test     build, start the stand-ins on a fresh database, install it, run the tests, stop
-#   bash run.sh start    build, start the stand-ins, install or upgrade the database, leave them running
+#   bash run.sh start    build, start the stand-ins, install or upgrade the database, start the site on
+#                        http://127.0.0.1:8080/ and leave them running
 #   bash run.sh stop     stop what start left running
 set -e
 cd "$(dirname "$0")"
@@ -66,10 +67,19 @@ install_database() {
 		/newcreate=$newcreate /validmsg=1 001_DBInstaller/bin/Debug/net48/DBInstaller.dll
 }
 
+# IIS stand-in: nginx (basic auth) in front of fastcgi-mono-server4, site on 127.0.0.1:8080
+start_site() {
+	spawn fastcgi fastcgi-mono-server4 /applications=/:"$ROOT/004_PresenceBoardUI/src" /socket=tcp:127.0.0.1:9000
+	wait_port 9000
+	spawn nginx nginx -p "$ROOT/" -c stubs/iis/nginx.conf
+	wait_port 8080
+}
+
 start() {
 	stop
 	start_database
 	install_database
+	start_site
 }
 
 run_tests() {

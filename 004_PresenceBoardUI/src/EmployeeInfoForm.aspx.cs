@@ -71,7 +71,7 @@ namespace PresenceBoard.UI
 				if (dr != null)
 				{
 					//権限がない場合は編集ボタンは表示しない
-					if (alvl == AuthorityLevel.Normal)
+					if (alvl == AuthorityLevel.Other)
 					{
 						btnEdit.Visible = false;
 					}

@@ -50,7 +50,7 @@ namespace PresenceBoard.UI
 		private void ScheduleList_MenuClick(object sender, EventArgsMenuClick e)
 		{
 			//　ここから　メニュークリックに関するイベント
-			if(e.CommandType == EventArgsMenuClick.Command.Condition)
+			if(e.CommandType == EventArgsMenuClick.Command.ChangeCondition)
 			{
 				//　ワンクリックで状況を登録
 				PresenceBoard.Controller.Item.ScheduleItem itm = new PresenceBoard.Controller.Item.ScheduleItem();

@@ -1,0 +1,79 @@
+using System;
+using System.Data;
+using PresenceBoard.Controller.DB;
+
+namespace PresenceBoard.Tests
+{
+	/// <summary>
+	/// テスト用: サイトのテストが使う組織・役職・社員 (プロジェクトの DB クラスで登録)。
+	/// htpasswd の yamada, sato, suzuki が社員、pbadmin は SystemAdministrator。
+	/// </summary>
+	internal static class WebData
+	{
+		private static bool done;
+
+		internal static void Ensure()
+		{
+			lock (typeof(WebData))
+			{
+				if (done)
+				{
+					return;
+				}
+				DataSet orgs = new Organizations().GetList();
+				AddOrg(orgs, "100", "0", "本社", "ホンシャ", 1);
+				AddOrg(orgs, "110", "100", "営業部", "エイギョウブ", 1);
+				AddOrg(orgs, "120", "100", "開発部", "カイハツブ", 2);
+				new Organizations().UpdateList(orgs);
+
+				DataSet titles = new Titles().GetList();
+				DataRow title = Db.NewRow(titles.Tables["Titles"]);
+				title["TitleName"] = "部長";
+				title["TitleNameKANA"] = "ブチョウ";
+				title["TitleOrder"] = 1;
+				new Titles().UpdateList(titles);
+				Guid manager = (Guid)Db.Scalar("SELECT TitleID FROM Titles WHERE TitleName = '部長'");
+
+				AddEmployee("yamada", "110", "山田", "太郎", "ヤマダ", "タロウ", "", manager, 1);
+				AddEmployee("sato", "110", "佐藤", "花子", "サトウ", "ハナコ", "yamada", Guid.Empty, 2);
+				AddEmployee("suzuki", "120", "鈴木", "一郎", "スズキ", "イチロウ", "yamada", Guid.Empty, 3);
+
+				new WebSession("pbadmin").Get("WebService/ApplicationService.asmx/ApplicationListClear");
+				done = true;
+			}
+		}
+
+		private static void AddOrg(DataSet ds, string id, string parent, string name, string kana, int order)
+		{
+			DataRow r = Db.NewRow(ds.Tables["Organizations"]);
+			r["OrgID"] = id;
+			r["OrgParentID"] = parent;
+			r["OrgName"] = name;
+			r["OrgNameKANA"] = kana;
+			r["OrgTel"] = "03-0000-" + id;
+			r["OrgOrder"] = order;
+		}
+
+		private static void AddEmployee(string id, string org, string family, string given, string familyKana, string givenKana,
+			string managerID, Guid titleID, int order)
+		{
+			DataSet ds = new Employees().GetDetail("");
+			DataRow r = Db.NewRow(ds.Tables["Employees"]);
+			r["EmployeeID"] = id;
+			r["Alias"] = id;
+			r["OrgID"] = org;
+			r["FamilyNameKNJ"] = family;
+			r["GivenNameKNJ"] = given;
+			r["FamilyNameKANA"] = familyKana;
+			r["GivenNameKANA"] = givenKana;
+			r["ManagerID"] = managerID;
+			r["TitleID"] = titleID;
+			r["Mail1"] = id + "@example.com";
+			r["Telephone1"] = "03-1111-000" + order;
+			r["Telephone2"] = "090-1111-000" + order;
+			r["Gender"] = "M";
+			r["EmployeeOrder"] = order;
+			new Employees().UpdateList(ds);
+		}
+	}
+}
