@@ -34,9 +34,9 @@ namespace PresenceBoard.Tests
 				new Titles().UpdateList(titles);
 				Guid manager = (Guid)Db.Scalar("SELECT TitleID FROM Titles WHERE TitleName = '部長'");
 
-				AddEmployee("yamada", "110", "山田", "太郎", "ヤマダ", "タロウ", "", manager, 1);
-				AddEmployee("sato", "110", "佐藤", "花子", "サトウ", "ハナコ", "yamada", Guid.Empty, 2);
-				AddEmployee("suzuki", "120", "鈴木", "一郎", "スズキ", "イチロウ", "yamada", Guid.Empty, 3);
+				AddEmployee("yamada", "110", "山田", "太郎", "ヤマダ", "タロウ", "Yamada", "Taro", "", manager, 1);
+				AddEmployee("sato", "110", "佐藤", "花子", "サトウ", "ハナコ", "Sato", "Hanako", "yamada", Guid.Empty, 2);
+				AddEmployee("suzuki", "120", "鈴木", "一郎", "スズキ", "イチロウ", "Suzuki", "Ichiro", "yamada", Guid.Empty, 3);
 
 				new WebSession("pbadmin").Get("WebService/ApplicationService.asmx/ApplicationListClear");
 				done = true;
@@ -55,7 +55,7 @@ namespace PresenceBoard.Tests
 		}
 
 		private static void AddEmployee(string id, string org, string family, string given, string familyKana, string givenKana,
-			string managerID, Guid titleID, int order)
+			string familyE, string givenE, string managerID, Guid titleID, int order)
 		{
 			DataSet ds = new Employees().GetDetail("");
 			DataRow r = Db.NewRow(ds.Tables["Employees"]);
@@ -66,6 +66,8 @@ namespace PresenceBoard.Tests
 			r["GivenNameKNJ"] = given;
 			r["FamilyNameKANA"] = familyKana;
 			r["GivenNameKANA"] = givenKana;
+			r["FamilyNameE"] = familyE;
+			r["GivenNameE"] = givenE;
 			r["ManagerID"] = managerID;
 			r["TitleID"] = titleID;
 			r["Mail1"] = id + "@example.com";

@@ -74,7 +74,7 @@ namespace PresenceBoard.UI
 			ctrlDdlSelSerach.Click += new UserCtrl.CtrlDdlSelectedSerach.EventHandler(this.btnSerach_Click);
 			
 			//ポスト時のユーザー検索Post値反映
-			string ctrlSearchVal = Request["ctrlDdlSelSerach:ddlSelect"];
+			string ctrlSearchVal = Request["ctrlDdlSelSerach$ddlSelect"];
 			if(ctrlSearchVal != null){
 				ctrlDdlSelSerach.Selected(ctrlSearchVal);
 			}

@@ -164,7 +164,7 @@ namespace PresenceBoard.UI
 				string link = "<a href=\"" + url.GetUrlString() + "\">" 
 							+ val + "</a>";
 			
-				tr.Cells[2].Text = (tr.Cells[1].Text == "") ? "&nbsp;" : link;
+				tr.Cells[2].Text = (tr.Cells[2].Text == "") ? "&nbsp;" : link;
 				
 				tblMain.Rows.Add(tr);
 			}

@@ -88,16 +88,10 @@ function DeleteMsg()
 	return confirm("選択した社員を削除します。よろしいですか？");
 }
 
-// データベースの文字数 (全角は2文字と数える)
+// 入力の文字数 (格納プロシージャのパラメータと同じく文字数で数える)
 function myLen(str)
 {
-	var len = 0;
-	for (var i = 0; i < str.length; i++)
-	{
-		var c = str.charCodeAt(i);
-		len += (c < 0x80 || (c >= 0xFF61 && c <= 0xFF9F)) ? 1 : 2;
-	}
-	return len;
+	return str.length;
 }
 
 // 在席一覧: 社員の行
