@@ -50,6 +50,26 @@ namespace PresenceBoard.Tests
 			return Submit(all.ToArray());
 		}
 
+		/// <summary>表示中の表で text のセルを含む行。</summary>
+		public string RowOf(string text)
+		{
+			return Regex.Match(Html, "<tr((?!<tr).)*?>" + Regex.Escape(text) + "</td>.*?</tr>", RegexOptions.Singleline).Value;
+		}
+
+		/// <summary>text のセルを含む行のクリック (行全体のポストバック)。</summary>
+		public string ClickRow(string text)
+		{
+			Match m = Regex.Match(RowOf(text), "__doPostBack\\(&#39;([^&]*)&#39;,&#39;(\\d+)&#39;\\)");
+			return PostBack(m.Groups[1].Value, m.Groups[2].Value);
+		}
+
+		/// <summary>text のセルを含む行のリンクボタン (▲ ▼ 削除など)。</summary>
+		public string ClickInRow(string text, string link)
+		{
+			Match m = Regex.Match(RowOf(text), "__doPostBack\\(&#39;([^&]*)&#39;,&#39;&#39;\\)\">" + Regex.Escape(link) + "</a>");
+			return PostBack(m.Groups[1].Value, "");
+		}
+
 		/// <summary>表示中のフォームの値 (無ければ null)。</summary>
 		public string Field(string name)
 		{

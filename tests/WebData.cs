@@ -43,7 +43,7 @@ namespace PresenceBoard.Tests
 			}
 		}
 
-		private static void AddOrg(DataSet ds, string id, string parent, string name, string kana, int order)
+		internal static void AddOrg(DataSet ds, string id, string parent, string name, string kana, int order)
 		{
 			DataRow r = Db.NewRow(ds.Tables["Organizations"]);
 			r["OrgID"] = id;
@@ -54,7 +54,7 @@ namespace PresenceBoard.Tests
 			r["OrgOrder"] = order;
 		}
 
-		private static void AddEmployee(string id, string org, string family, string given, string familyKana, string givenKana,
+		internal static void AddEmployee(string id, string org, string family, string given, string familyKana, string givenKana,
 			string familyE, string givenE, string managerID, Guid titleID, int order)
 		{
 			DataSet ds = new Employees().GetDetail("");

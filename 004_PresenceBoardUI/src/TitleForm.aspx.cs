@@ -159,7 +159,7 @@ namespace PresenceBoard.UI
 			{
 				// An empty TitleID marks a row that has not been saved yet.
 				string id = dvTitles[e.Item.DataSetIndex].Row["TitleID"].ToString();
-				if (id == "" || cont.IsEmployeeExist(id))
+				if (id == "" || !cont.IsEmployeeExist(id))
 				{
 					dvTitles.Delete(e.Item.DataSetIndex);
 				}

@@ -55,7 +55,7 @@ namespace PresenceBoard.Controller.DB
 		{
 			this.SelectParameters = this.CreateSelectParameters(strParentID);
 	
-			return this.GetList();
+			return base.GetList();
 		}
 
 		/// <summary>
