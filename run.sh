@@ -13,6 +13,8 @@ NUGET=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //
 XUNIT=$NUGET/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 SQL_PORT=${PB_SQL_PORT:-1433}
 export NTLM_USER_FILE=$ROOT/stubs/SqlServer/ntlm_users
+# the program assumes Japan time (Exchange free/busy slots are counted from local midnight)
+export TZ=Asia/Tokyo
 
 build() {
 	dotnet build PresenceBoard.sln -nologo -v q
@@ -75,10 +77,18 @@ start_site() {
 	wait_port 8080
 }
 
+# Exchange stand-in on 127.0.0.1:8081, reading a copy of the sample calendar
+start_exchange() {
+	cp stubs/Exchange/calendar.txt "$RUN/exchange-calendar.txt"
+	spawn exchange python3 stubs/Exchange/exchange.py --address 127.0.0.1 --port 8081 --calendar "$RUN/exchange-calendar.txt"
+	wait_port 8081
+}
+
 start() {
 	stop
 	start_database
 	install_database
+	start_exchange
 	start_site
 }
 
