@@ -4,6 +4,7 @@
 #   bash run.sh test     build, start the stand-ins on a fresh database, install it, run the tests, stop
 #   bash run.sh start    build, start the stand-ins, install or upgrade the database, start the site on
 #                        http://127.0.0.1:8080/ and leave them running
+#   bash run.sh manager  start the same and open the Manager (005) on the X display (Xvfb when none)
 #   bash run.sh stop     stop what start left running
 set -e
 cd "$(dirname "$0")"
@@ -84,15 +85,46 @@ start_exchange() {
 	wait_port 8081
 }
 
+# Active Directory stand-in: OpenLDAP slapd on 127.0.0.1:3890 with the entries of stubs/ldap/seed.ldif
+start_ldap() {
+	rm -rf "$RUN/ldap"
+	mkdir -p "$RUN/ldap"
+	slapadd -f stubs/ldap/slapd.conf -l stubs/ldap/seed.ldif > "$RUN/slapadd.log" 2>&1
+	spawn slapd slapd -f stubs/ldap/slapd.conf -h ldap://127.0.0.1:3890/ -d 0
+	wait_port 3890
+}
+
+# SMTP stand-in on 127.0.0.1:25: every mail is kept in the Maildir .run/mail
+start_smtp() {
+	spawn smtp /usr/bin/python3 stubs/smtp/smtp.py 127.0.0.1 25 "$RUN/mail"
+	wait_port 25
+}
+
+# an X display for the Manager's windows
+start_display() {
+	if [ -z "$DISPLAY" ]; then
+		spawn xvfb Xvfb :42 -screen 0 1280x1024x24
+		export DISPLAY=:42
+		sleep 1
+	fi
+}
+
 start() {
 	stop
 	start_database
 	install_database
 	start_exchange
 	start_site
+	start_ldap
+	start_smtp
 }
 
+# the Manager builds paths with "\\"; Help → ヒント opens PBToolHelp.chm in xchm
+export MONO_IOMAP=all
+export MONO_HELP_VIEWER=xchm
+
 run_tests() {
+	start_display
 	mono "$XUNIT" tests/bin/Debug/net48/PresenceBoard.Tests.dll -parallel none
 }
 
@@ -107,6 +139,12 @@ case "$1" in
 		run_tests
 		;;
 	start) build; start ;;
+	manager)
+		build
+		start
+		start_display
+		(cd 005_PresenceBoardManager/bin/Debug/net48 && mono PresenceBoardManager.exe)
+		;;
 	stop) stop ;;
-	*) echo "usage: bash run.sh build|test|start|stop" >&2; exit 2 ;;
+	*) echo "usage: bash run.sh build|test|start|manager|stop" >&2; exit 2 ;;
 esac

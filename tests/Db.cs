@@ -4,6 +4,8 @@ using System.Configuration;
 using System.Configuration.Install;
 using System.Data;
 using System.Data.SqlClient;
+using System.Reflection;
+using System.Web.Configuration;
 
 namespace PresenceBoard.Tests
 {
@@ -12,6 +14,20 @@ namespace PresenceBoard.Tests
 	/// </summary>
 	internal static class Db
 	{
+		static Db()
+		{
+			// Mono の System.Web (SOAP のプロキシ、メール) は最初に使われた時に構成の読み込みを
+			// 自分のものに差し替え、テストのアプリケーションドメインではこの構成ファイルが
+			// 読めなくなる。ここで一度差し替えさせて、元に戻しておく。
+			FieldInfo settings = typeof(ConfigurationSettings).GetField("config", BindingFlags.NonPublic | BindingFlags.Static);
+			FieldInfo manager = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+			object oldSettings = settings.GetValue(null);
+			object oldManager = manager.GetValue(null);
+			typeof(WebConfigurationManager).GetMethod("Init", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+			settings.SetValue(null, oldSettings);
+			manager.SetValue(null, oldManager);
+		}
+
 		internal static string Connection
 		{
 			get { return ConfigurationSettings.AppSettings["ConnectionString"]; }

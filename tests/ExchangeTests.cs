@@ -16,9 +16,7 @@ namespace PresenceBoard.Tests
 		public void CurrentMeetingsFromExchangeShowOnTheBoard()
 		{
 			WebData.Ensure();
-			DataSet orgs = new Organizations().GetList();
-			WebData.AddOrg(orgs, "150", "100", "企画部", "キカクブ", 5);
-			new Organizations().UpdateList(orgs);
+			WebData.AddOrg("150", "100", "企画部", "キカクブ", 5);
 			WebData.AddEmployee("meet1", "150", "会議", "一", "カイギ", "イチ", "Kaigi", "Ichi", "", Guid.Empty, 1);
 			WebData.AddEmployee("meet2", "150", "会議", "二", "カイギ", "ニ", "Kaigi", "Ni", "", Guid.Empty, 2);
 			WebData.AddEmployee("meet3", "150", "会議", "三", "カイギ", "サン", "Kaigi", "San", "", Guid.Empty, 3);

@@ -173,9 +173,7 @@ namespace PresenceBoard.Tests
 		[Fact]
 		public void ReorderEmployeesAndResetToKanaOrder()
 		{
-			DataSet orgs = new Organizations().GetList();
-			WebData.AddOrg(orgs, "130", "100", "総務部", "ソウムブ", 3);
-			new Organizations().UpdateList(orgs);
+			WebData.AddOrg("130", "100", "総務部", "ソウムブ", 3);
 			WebData.AddEmployee("order1", "130", "井上", "一", "イノウエ", "イチ", "Inoue", "Ichi", "", Guid.Empty, 1);
 			WebData.AddEmployee("order2", "130", "阿部", "二", "アベ", "ニ", "Abe", "Ni", "", Guid.Empty, 2);
 
@@ -238,9 +236,7 @@ namespace PresenceBoard.Tests
 		public void WebServicesOverSoap()
 		{
 			// キャッシュの消去で、直接登録した組織がツリーに出る
-			DataSet orgs = new Organizations().GetList();
-			WebData.AddOrg(orgs, "140", "100", "監査室", "カンサシツ", 4);
-			new Organizations().UpdateList(orgs);
+			WebData.AddOrg("140", "100", "監査室", "カンサシツ", 4);
 			WebSession web = new WebSession("yamada");
 			web.Get("TreeViewForm.aspx");
 			Assert.DoesNotContain("監査室", web.Html);

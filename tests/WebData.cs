@@ -10,28 +10,28 @@ namespace PresenceBoard.Tests
 	/// </summary>
 	internal static class WebData
 	{
-		private static bool done;
-
 		internal static void Ensure()
 		{
 			lock (typeof(WebData))
 			{
-				if (done)
+				// Manager のバルクデータ反映で置き換えられた時も登録し直す
+				if (Db.Scalar("SELECT EmployeeID FROM Employees WHERE EmployeeID = 'yamada'") != null)
 				{
 					return;
 				}
-				DataSet orgs = new Organizations().GetList();
-				AddOrg(orgs, "100", "0", "本社", "ホンシャ", 1);
-				AddOrg(orgs, "110", "100", "営業部", "エイギョウブ", 1);
-				AddOrg(orgs, "120", "100", "開発部", "カイハツブ", 2);
-				new Organizations().UpdateList(orgs);
+				AddOrg("100", "0", "本社", "ホンシャ", 1);
+				AddOrg("110", "100", "営業部", "エイギョウブ", 1);
+				AddOrg("120", "100", "開発部", "カイハツブ", 2);
 
-				DataSet titles = new Titles().GetList();
-				DataRow title = Db.NewRow(titles.Tables["Titles"]);
-				title["TitleName"] = "部長";
-				title["TitleNameKANA"] = "ブチョウ";
-				title["TitleOrder"] = 1;
-				new Titles().UpdateList(titles);
+				if (Db.Scalar("SELECT TitleID FROM Titles WHERE TitleName = '部長'") == null)
+				{
+					DataSet titles = new Titles().GetList();
+					DataRow title = Db.NewRow(titles.Tables["Titles"]);
+					title["TitleName"] = "部長";
+					title["TitleNameKANA"] = "ブチョウ";
+					title["TitleOrder"] = 1;
+					new Titles().UpdateList(titles);
+				}
 				Guid manager = (Guid)Db.Scalar("SELECT TitleID FROM Titles WHERE TitleName = '部長'");
 
 				AddEmployee("yamada", "110", "山田", "太郎", "ヤマダ", "タロウ", "Yamada", "Taro", "", manager, 1);
@@ -39,12 +39,17 @@ namespace PresenceBoard.Tests
 				AddEmployee("suzuki", "120", "鈴木", "一郎", "スズキ", "イチロウ", "Suzuki", "Ichiro", "yamada", Guid.Empty, 3);
 
 				new WebSession("pbadmin").Get("WebService/ApplicationService.asmx/ApplicationListClear");
-				done = true;
 			}
 		}
 
-		internal static void AddOrg(DataSet ds, string id, string parent, string name, string kana, int order)
+		/// <summary>組織を登録する (登録済みなら何もしない)。</summary>
+		internal static void AddOrg(string id, string parent, string name, string kana, int order)
 		{
+			DataSet ds = new Organizations().GetList();
+			if (ds.Tables["Organizations"].Select("OrgID = '" + id + "'").Length > 0)
+			{
+				return;
+			}
 			DataRow r = Db.NewRow(ds.Tables["Organizations"]);
 			r["OrgID"] = id;
 			r["OrgParentID"] = parent;
@@ -52,6 +57,7 @@ namespace PresenceBoard.Tests
 			r["OrgNameKANA"] = kana;
 			r["OrgTel"] = "03-0000-" + id;
 			r["OrgOrder"] = order;
+			new Organizations().UpdateList(ds);
 		}
 
 		internal static void AddEmployee(string id, string org, string family, string given, string familyKana, string givenKana,
