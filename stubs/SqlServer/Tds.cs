@@ -32,8 +32,6 @@ interface IOutput
 	void Done(bool inProc, long count, bool hasCount);
 	void Error(int number, string message, string proc);
 	void Database(string name);
-	void ReturnStatus(int value);
-	void ReturnValue(RpcParam p);
 }
 
 sealed class TdsConnection : IOutput
@@ -53,7 +51,6 @@ sealed class TdsConnection : IOutput
 	readonly MemoryStream buf = new();
 	int packetSize = 4096;
 	bool error;
-	long transaction;
 
 	public TdsConnection(TcpClient client, string mariaDb)
 	{
@@ -586,12 +583,12 @@ sealed class TdsConnection : IOutput
 		B(0xE3); U16(3 + name.Length * 2 + 12); B(1); BVarChar(name); BVarChar("master");
 	}
 
-	public void ReturnStatus(int value)
+	void ReturnStatus(int value)
 	{
 		B(0x79); I32(value);
 	}
 
-	public void ReturnValue(RpcParam p)
+	void ReturnValue(RpcParam p)
 	{
 		B(0xAC); U16(0); BVarChar(p.Name); B(1); I32(0); U16(0x0009);
 		WriteTypeInfo(p.Type, p.MaxLen, p.TypeInfo);
