@@ -32,7 +32,9 @@ namespace PresenceBoard.Tests
 			timer.Interval = 200;
 			timer.Tick += delegate
 			{
-				foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
+				Form[] forms = new Form[Application.OpenForms.Count];
+				((System.Collections.ICollection)Application.OpenForms).CopyTo(forms, 0);
+				foreach (Form f in forms)
 				{
 					if (f.GetType().Name == "MessageBoxForm")
 					{
@@ -52,14 +54,6 @@ namespace PresenceBoard.Tests
 				timer.Dispose();
 			}
 			return messages;
-		}
-
-		private static IEnumerable<Form> Cast(this FormCollection forms)
-		{
-			foreach (Form f in forms)
-			{
-				yield return f;
-			}
 		}
 
 		/// <summary>タスクスケジューラと同じくコマンドラインで実行する。</summary>

@@ -592,26 +592,7 @@ sealed class TdsConnection : IOutput
 	{
 		B(0xAC); U16(0); BVarChar(p.Name); B(1); I32(0); U16(0x0009);
 		WriteTypeInfo(p.Type, p.MaxLen, p.TypeInfo);
-		byte type = p.Type;
-		int len = p.MaxLen;
-		switch (type)
-		{
-			case 0x30: case 0x34: case 0x38: case 0x7F: type = 0x26; break;
-			case 0x32: type = 0x68; break;
-			case 0x3D: type = 0x6F; break;
-			case 0x3E: type = 0x6D; break;
-		}
-		if (type != p.Type)
-		{
-			// Fixed-length types carry no length byte.
-			long at = buf.Position;
-			WriteValue(type, len, p.Scale, p.Value);
-			byte[] all = buf.ToArray();
-			buf.SetLength(at);
-			buf.Write(all, (int)at + 1, all.Length - (int)at - 1);
-			return;
-		}
-		WriteValue(type, len, p.Scale, p.Value);
+		WriteValue(p.Type, p.MaxLen, p.Scale, p.Value);
 	}
 
 	#endregion
