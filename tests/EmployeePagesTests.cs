@@ -48,6 +48,15 @@ namespace PresenceBoard.Tests
 			Assert.True(web.Html.IndexOf("&quot;sato&quot;") < web.Html.IndexOf("&quot;yamada&quot;"));
 			web.PostBack(header, "");
 			Assert.True(web.Html.IndexOf("&quot;yamada&quot;") < web.Html.IndexOf("&quot;sato&quot;"));
+
+			// ダブルクリックで、見つけた社員の部門の在席一覧へ
+			Assert.Contains("SerachListOnDblClick(this,&quot;110&quot;,&quot;sato&quot;,false)", web.Html);
+			web = new WebSession("suzuki");
+			web.Get("Default.aspx?OrganizationID=110&EmpID=sato");
+			Assert.Contains("src=\"ScheduleList.aspx?OrganizationID=110&amp;EmpID=sato#sato\"", web.Html);
+			Assert.Contains("src=\"TreeViewForm.aspx?OrganizationID=110&amp;EmpID=sato\"", web.Html);
+			web.Get("ScheduleList.aspx?OrganizationID=110&EmpID=sato");
+			Assert.Contains("class=\"ListSelected\"", BoardTests.Row(web.Html, "sato"));
 		}
 
 		[Fact]
@@ -75,6 +84,11 @@ namespace PresenceBoard.Tests
 
 			web.Get("EmployeeInfoForm.aspx?EmpID=nobody");
 			Assert.Contains("未登録の社員(nobody)", web.Html);
+
+			// 上長が登録されていない社員
+			WebData.AddEmployee("kimura", "120", "木村", "純", "キムラ", "ジュン", "Kimura", "Jun", "kato", Guid.Empty, 9);
+			web.Get("EmployeeInfoForm.aspx?EmpID=kimura");
+			Assert.Contains("<a href=\"EmployeeInfoForm.aspx?EmpID=kato\">未登録の社員(kato)</a>", web.Html);
 		}
 
 		[Fact]
@@ -115,6 +129,8 @@ namespace PresenceBoard.Tests
 			WebSession web = new WebSession("pbadmin");
 			web.Get("EmployeeInfoEditForm.aspx?OrganizationID=120&IsNew=True&MainFrameUrl=EmployeeMoveForm.aspx");
 			Assert.Contains("新規社員登録", web.Html);
+			// 氏名の文字数の検証は、超えるまで表示されない
+			Assert.Contains("<span id=\"cvlFamilyNameKNJ\" style=\"display:none;color:Red;\">", web.Html);
 
 			// 一覧から選んだ社員をテンプレートにする
 			web.Click("btnUseTemp", "ctrlDdlSelSerach$ddlSelect", "yamada");

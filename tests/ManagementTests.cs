@@ -207,6 +207,16 @@ namespace PresenceBoard.Tests
 			web.Click("btnUpdateDB");
 			Assert.Equal(4, Column("Admins", "AdminLevel", "EmployeeID", "admin1"));
 
+			// エイリアスで指定: 管理者ならその行と権限を選ぶ
+			Manage(web, "AdminForm.aspx", "110");
+			web.Click("ctrlDdlSelSerach$btnSerach", "ctrlDdlSelSerach$txtAlias", "admin1");
+			Assert.Contains("class=\"ListSelected\"", web.RowOf("admin1"));
+			Assert.Contains("value=\"4\" checked=\"checked\"", web.Html);
+			web.Click("ctrlDdlSelSerach$btnSerach", "ctrlDdlSelSerach$txtAlias", "sato");
+			Assert.DoesNotContain("ListSelected", web.Html);
+			web.Click("ctrlDdlSelSerach$btnSerach", "ctrlDdlSelSerach$txtAlias", "nobody");
+			Assert.Contains("指定したエイリアスは、存在しません。", web.Html);
+
 			Manage(web, "AdminForm.aspx", "110");
 			web.ClickInRow("admin1", "削除");
 			web.Click("btnUpdateDB");

@@ -127,6 +127,7 @@ namespace PresenceBoard.Tests
 				HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
 				req.CookieContainer = cookies;
 				req.AllowAutoRedirect = false;
+				req.UserAgent = "Mozilla/5.0 (X11; Linux x86_64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/156.0 Safari/537.36";
 				req.Headers["Authorization"] = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(user + ":" + user));
 				if (body != null)
 				{

@@ -65,7 +65,7 @@ namespace PresenceBoard.UI
 			}
 			
 			//初期起動でメインフレームURLが無い場合、社員IDを指定しない社員情報ページを表示
-			if(topCont.RequestParams.MainFrameUrl == null){
+			if(topCont.RequestParams.MainFrameUrl == null && topCont.RequestParams.OrganizationID == null){
 				//社員IDの取得
 				string		runUser = null;
 				int			flagStart = Context.User.Identity.Name.LastIndexOf("\\");

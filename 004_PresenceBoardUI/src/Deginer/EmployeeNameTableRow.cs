@@ -612,7 +612,6 @@ namespace PresenceBoard.UI.Deginer
 			cvlFamilyNameChild.ErrorMessage = "文字数オーバーです。<BR>";
 			cvlFamilyNameChild.EnableClientScript = true;
 			cvlFamilyNameChild.Display = ValidatorDisplay.Dynamic;
-			cvlFamilyNameChild.Height = Unit.Pixel(5);
 
 			cellTopChild.Controls.Add(cvlFamilyNameChild);
 
@@ -647,7 +646,6 @@ namespace PresenceBoard.UI.Deginer
 			cvlGivenNameChild.ErrorMessage = "文字数オーバーです。<BR>";
 			cvlGivenNameChild.EnableClientScript = true;
 			cvlGivenNameChild.Display = ValidatorDisplay.Dynamic;
-			cvlGivenNameChild.Height = Unit.Pixel(5);
 
 			cellBottom.Controls.Add(cvlGivenNameChild);
 
@@ -681,7 +679,6 @@ namespace PresenceBoard.UI.Deginer
 			cvlBirthNameChild.ErrorMessage = "文字数オーバーです。<BR>";
 			cvlBirthNameChild.Display = ValidatorDisplay.Dynamic;
 			cvlBirthNameChild.EnableClientScript = true;
-			cvlBirthNameChild.Height = Unit.Pixel(5);
 
 			cellBottom2.Controls.Add(cvlBirthNameChild);
 
