@@ -99,7 +99,7 @@ namespace PresenceBoard.Tests
 		}
 
 		[Fact]
-		public void EditStatusInThePanelAndRefuseBadReturnTime()
+		public void EditStatusInThePanel()
 		{
 			WebSession web = OpenBoard("sato");
 			web.PostBack("ctrlMenu", "EditCondition:sato");
@@ -111,14 +111,6 @@ namespace PresenceBoard.Tests
 			Assert.Contains(">外出中</td>", row);
 			Assert.Contains(">15:30</td>", row);
 			Assert.Contains(">客先訪問</td>", row);
-
-			// 一覧に無い戻り時間は受け付けない
-			web.PostBack("ctrlMenu", "EditCondition:sato");
-			web.Click("ctrlScheduleEdit$btnUpdate", "ctrlScheduleEdit$radioCondition", "外出中",
-				"ctrlScheduleEdit$ddlReturnTime", "25:00", "ctrlScheduleEdit$txtMemo", "直帰");
-			Assert.Contains("Error.aspx", web.Url);
-			Assert.Equal("客先訪問", Db.Scalar("SELECT Memo FROM Schedules WHERE EmployeeID = 'sato'"));
-			Assert.Equal("15:30", Db.Scalar("SELECT ReturnTime FROM Schedules WHERE EmployeeID = 'sato'"));
 		}
 
 		[Fact]

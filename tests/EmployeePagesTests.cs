@@ -104,12 +104,6 @@ namespace PresenceBoard.Tests
 			web.Get("EmployeeInfoForm.aspx?EmpID=sato");
 			Assert.Contains("src=\"images/sato.jpg\"", web.Html);
 
-			// 長すぎる値は検証で戻される
-			web.Get("EmployeeInfoEditForm.aspx?EmpID=sato");
-			web.Click("btnEdit", "txtTelephone1", new string('1', 31));
-			Assert.Contains("文字数オーバーです", web.Html);
-			Assert.Equal("03-2222-0002", Db.Scalar("SELECT Telephone1 FROM Employees WHERE EmployeeID = 'sato'"));
-
 			// 上長: 部下の職種を変更できる
 			web = new WebSession("yamada");
 			web.Get("EmployeeInfoEditForm.aspx?EmpID=sato");

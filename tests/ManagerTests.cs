@@ -19,6 +19,11 @@ namespace PresenceBoard.Tests
 			WebData.Ensure();
 		}
 
+		private static string DataPath(string name)
+		{
+			return Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data"), name);
+		}
+
 		private static T Get<T>(object form, string name)
 		{
 			return ManagerUi.Get<T>(form, name);
@@ -69,17 +74,17 @@ namespace PresenceBoard.Tests
 		[Fact]
 		public void ImportStandardAndExcelXmlIntoDatedSetsAndStopAFileWithAMistake()
 		{
-			Assert.Contains("処理が完了しました。", Import(ManagerImportTests.DataPath("Standard.xml"), 0, false, new DateTime(2030, 1, 1)));
+			Assert.Contains("処理が完了しました。", Import(DataPath("Standard.xml"), 0, false, new DateTime(2030, 1, 1)));
 			Assert.Equal("110", Db.Scalar("SELECT OrgID FROM BALKLOADDATAEmployees20300101 WHERE EmployeeID = 'E001'"));
 			Assert.Equal(2, Count("SELECT COUNT(*) FROM BALKLOADDATAOrganizations20300101"));
 			Assert.Equal(3, Count("SELECT AdminLevel FROM BALKLOADDATAAdmins20300101"));
 
-			Assert.Contains("処理が完了しました。", Import(ManagerImportTests.DataPath("Excel2002.xml"), 1, false, new DateTime(2030, 1, 2)));
+			Assert.Contains("処理が完了しました。", Import(DataPath("Excel2002.xml"), 1, false, new DateTime(2030, 1, 2)));
 			Assert.Equal("210", Db.Scalar("SELECT OrgID FROM BALKLOADDATAEmployees20300102 WHERE EmployeeID = 'E201'"));
 			Assert.Equal("0", Db.Scalar("SELECT OrgParentID FROM BALKLOADDATAOrganizations20300102 WHERE OrgID = '100'"));
 
 			string bad = Path.GetTempFileName();
-			File.WriteAllText(bad, File.ReadAllText(ManagerImportTests.DataPath("Standard.xml")).Replace("<Gender>M</Gender>", "<Gender>X</Gender>"));
+			File.WriteAllText(bad, File.ReadAllText(DataPath("Standard.xml")).Replace("<Gender>M</Gender>", "<Gender>X</Gender>"));
 			List<string> messages = Import(bad, 0, false, new DateTime(2030, 1, 4));
 			File.Delete(bad);
 			Assert.Contains("不適切なデータを発見したため、処理を中断しました。", messages[0]);
@@ -90,7 +95,7 @@ namespace PresenceBoard.Tests
 		[Fact]
 		public void ImportEmployeesFromActiveDirectory()
 		{
-			Assert.Contains("処理が完了しました。", Import(ManagerImportTests.DataPath("ForAD.xml"), 0, true, new DateTime(2030, 1, 3)));
+			Assert.Contains("処理が完了しました。", Import(DataPath("ForAD.xml"), 0, true, new DateTime(2030, 1, 3)));
 			DataTable emps = Db.Query("SELECT e.*, t.TitleName FROM BALKLOADDATAEmployees20300103 e LEFT OUTER JOIN BALKLOADDATATitles20300103 t ON e.TitleID = t.TitleID ORDER BY EmployeeID");
 			Assert.Equal(2, emps.Rows.Count);
 			DataRow kobayashi = emps.Rows[0], takahashi = emps.Rows[1];
@@ -106,7 +111,7 @@ namespace PresenceBoard.Tests
 		[Fact]
 		public void BrowseStagingSetsAndApplyThem()
 		{
-			Import(ManagerImportTests.DataPath("Standard.xml"), 0, false, new DateTime(2030, 1, 5));
+			Import(DataPath("Standard.xml"), 0, false, new DateTime(2030, 1, 5));
 			try
 			{
 				using (FrmDataList frm = new FrmDataList())
@@ -132,7 +137,7 @@ namespace PresenceBoard.Tests
 				Assert.DoesNotContain("開発部", tree);
 
 				// /BALKLOAD は今日の日付のバルクデータを反映する
-				Import(ManagerImportTests.DataPath("Excel2002.xml"), 1, false, DateTime.Today);
+				Import(DataPath("Excel2002.xml"), 1, false, DateTime.Today);
 				ManagerUi.Command("/BALKLOAD");
 				Assert.Equal("中村", Db.Scalar("SELECT FamilyNameKNJ FROM Employees WHERE EmployeeID = 'E201'"));
 				Assert.Equal(1, Count("SELECT COUNT(*) FROM Employees"));

@@ -1,4 +1,4 @@
-<%@ Page Language="c#" AutoEventWireup="false" EnableEventValidation="true" Inherits="PresenceBoard.UI.ScheduleList" %>
+<%@ Page Language="c#" AutoEventWireup="false" Inherits="PresenceBoard.UI.ScheduleList" %>
 <%@ Register TagPrefix="uc" TagName="CtrlMenu" Src="UserCtrl/CtrlMenu.ascx" %>
 <%@ Register TagPrefix="uc" TagName="CtrlScheduleEdit" Src="UserCtrl/CtrlScheduleEdit.ascx" %>
 <%@ Register TagPrefix="uc" TagName="CtrlViewOrganization" Src="UserCtrl/CtrlViewOrganization.ascx" %>

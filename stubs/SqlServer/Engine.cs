@@ -74,7 +74,6 @@ sealed class Engine : IDisposable
 
 	public int Error;
 	public int RowCount;
-	public long Identity;
 
 	public Engine(string server, IOutput output)
 	{
@@ -110,12 +109,6 @@ sealed class Engine : IDisposable
 	public void Reset()
 	{
 		noCount = false;
-		if (tranCount > 0)
-		{
-			tranCount = 0;
-			deferred.Clear();
-			NonQuery("ROLLBACK");
-		}
 		Use(loginDatabase, false);
 	}
 
@@ -165,12 +158,7 @@ sealed class Engine : IDisposable
 		{
 			cmd.Parameters.AddRange(ps.ToArray());
 		}
-		int n = cmd.ExecuteNonQuery();
-		if (cmd.LastInsertedId > 0)
-		{
-			Identity = cmd.LastInsertedId;
-		}
-		return n;
+		return cmd.ExecuteNonQuery();
 	}
 
 	ResultSet Query(string sql, List<MySqlParameter> ps = null)
@@ -231,13 +219,6 @@ sealed class Engine : IDisposable
 				Run(batch.Statements, f);
 			}
 		}
-		catch (ReturnSignal)
-		{
-		}
-		catch (GotoSignal g)
-		{
-			output.Error(133, "A GOTO statement references the label '" + g.Label + "' but the label has not been declared.", "");
-		}
 		catch (SqlError e)
 		{
 			output.Error(e.Number, e.Message, "");
@@ -249,10 +230,6 @@ sealed class Engine : IDisposable
 		var args = ps.Select(p => new Arg { Name = p.Name, Value = p.Value, Output = p.Output }).ToList();
 		try
 		{
-			if (name.StartsWith("#"))
-			{
-				throw new SqlError(2812, "System procedure " + name + " is not supported by this stand-in.");
-			}
 			var parts = name.Split('.');
 			int status = Call(parts[^1].Trim('[', ']'), args);
 			for (int i = 0; i < ps.Count; i++)
@@ -315,12 +292,6 @@ sealed class Engine : IDisposable
 					Exec(st.ElseStatement, f);
 				}
 				return;
-			case WhileStatement w:
-				while (Test(w.Predicate, f))
-				{
-					Exec(w.Statement, f);
-				}
-				return;
 			case LabelStatement:
 				return;
 			case GoToStatement g:
@@ -332,10 +303,6 @@ sealed class Engine : IDisposable
 				{
 					var v = new Var { Type = el.DataType.Name.BaseIdentifier.Value.ToLowerInvariant(), Length = Translator.Length(el.DataType) };
 					f.Vars[el.VariableName.Value] = v;
-					if (el.Value != null)
-					{
-						Assign(v, Eval(el.Value, f));
-					}
 				}
 				return;
 			case SetVariableStatement sv:
@@ -346,10 +313,6 @@ sealed class Engine : IDisposable
 				{
 					noCount = ps.IsOn;
 				}
-				return;
-			case SetStatisticsStatement:
-			case SetCommandStatement:
-			case PrintStatement:
 				return;
 		}
 		try
@@ -376,16 +339,6 @@ sealed class Engine : IDisposable
 		switch (e.Number)
 		{
 			case 1062: return new SqlError(2627, "Violation of PRIMARY KEY constraint. Cannot insert duplicate key. " + m);
-			case 1146: return new SqlError(208, "Invalid object name. " + m);
-			case 1054: return new SqlError(207, "Invalid column name. " + m);
-			case 1406: return new SqlError(8152, "String or binary data would be truncated. " + m);
-			case 1048: case 1364: return new SqlError(515, "Cannot insert the value NULL into column. " + m);
-			case 1049: return new SqlError(911, "Database does not exist. " + m);
-			case 1007: return new SqlError(1801, "Database already exists. " + m);
-			case 1008: return new SqlError(3701, "Cannot drop the database, because it does not exist. " + m);
-			case 1050: return new SqlError(2714, "There is already an object with that name in the database. " + m);
-			case 1051: return new SqlError(3701, "Cannot drop the table, because it does not exist. " + m);
-			case 1292: case 1366: return new SqlError(245, "Conversion failed. " + m);
 			default: return new SqlError(50000, m);
 		}
 	}
@@ -448,10 +401,7 @@ sealed class Engine : IDisposable
 				Use(u.DatabaseName.Value, true);
 				return;
 			case CreateProcedureStatement cp:
-				Store(cp.ProcedureReference.Name.BaseIdentifier.Value, "P", null, null, f.Source.Substring(cp.StartOffset, cp.FragmentLength), true);
-				return;
-			case AlterProcedureStatement ap:
-				Store(ap.ProcedureReference.Name.BaseIdentifier.Value, "P", null, null, "CREATE" + f.Source.Substring(ap.StartOffset, ap.FragmentLength).Substring(5), false);
+				Store(cp.ProcedureReference.Name.BaseIdentifier.Value, "P", null, null, f.Source.Substring(cp.StartOffset, cp.FragmentLength));
 				return;
 			case DropProcedureStatement dp:
 				foreach (var o in dp.Objects)
@@ -500,21 +450,6 @@ sealed class Engine : IDisposable
 				tranCount = 0;
 				deferred.Clear();
 				NonQuery("ROLLBACK");
-				return;
-			case RaiseErrorStatement re:
-				string msg = Convert.ToString(Eval(re.FirstParameter, f));
-				foreach (var p in re.OptionalParameters)
-				{
-					int at = msg.IndexOf('%');
-					if (at >= 0 && at + 1 < msg.Length)
-					{
-						msg = msg.Substring(0, at) + Convert.ToString(Eval(p, f)) + msg.Substring(at + 2);
-					}
-				}
-				if (Convert.ToInt32(Eval(re.SecondParameter, f)) > 10)
-				{
-					throw new SqlError(50000, msg);
-				}
 				return;
 			default:
 				throw new SqlError(40000, "The stand-in does not carry out " + s.GetType().Name + ".");
@@ -566,25 +501,13 @@ sealed class Engine : IDisposable
 		}
 		var pr = (ExecutableProcedureReference)spec.ExecutableEntity;
 		string name = pr.ProcedureReference.ProcedureReference.Name.BaseIdentifier.Value;
-		var args = pr.Parameters.Select(p => new Arg { Name = p.Variable?.Name, Value = Eval(p.ParameterValue, f), Output = p.IsOutput }).ToList();
-		if (name.Equals("sp_rename", StringComparison.OrdinalIgnoreCase))
+		if (!name.Equals("sp_rename", StringComparison.OrdinalIgnoreCase))
 		{
-			NonQuery("RENAME TABLE `" + Translator.Unquote(Convert.ToString(args[0].Value)) + "` TO `" + Translator.Unquote(Convert.ToString(args[1].Value)) + "`");
-			SchemaChanged();
-			return;
+			throw new SqlError(40000, "The stand-in does not carry out EXEC " + name + ".");
 		}
-		int status = Call(name, args);
-		for (int i = 0; i < args.Count; i++)
-		{
-			if (args[i].Output && pr.Parameters[i].ParameterValue is VariableReference target)
-			{
-				Assign(f.Get(target.Name), args[i].Value);
-			}
-		}
-		if (spec.Variable != null)
-		{
-			Assign(f.Get(spec.Variable.Name), status);
-		}
+		var args = pr.Parameters.Select(p => Translator.Unquote(Convert.ToString(Eval(p.ParameterValue, f)))).ToList();
+		NonQuery("RENAME TABLE `" + args[0] + "` TO `" + args[1] + "`");
+		SchemaChanged();
 	}
 
 	/// <summary>Runs a stored procedure; output arguments get the values the procedure left.</summary>
@@ -663,9 +586,9 @@ sealed class Engine : IDisposable
 		return cmd.ExecuteScalar() as string;
 	}
 
-	void Store(string name, string type, string parent, string actions, string body, bool create)
+	void Store(string name, string type, string parent, string actions, string body)
 	{
-		if (create && Body(name, type) != null)
+		if (Body(name, type) != null)
 		{
 			throw new SqlError(2714, "There is already an object named '" + name + "' in the database.");
 		}
@@ -706,7 +629,7 @@ sealed class Engine : IDisposable
 		string table = tg.TriggerObject.Name.BaseIdentifier.Value.ToLowerInvariant();
 		var cols = Columns(table);
 		string actions = string.Join(",", tg.TriggerActions.Select(a => a.TriggerActionType.ToString().ToUpperInvariant()));
-		Store(tg.Name.BaseIdentifier.Value, "TR", table, actions, f.Source.Substring(tg.StartOffset, tg.FragmentLength), true);
+		Store(tg.Name.BaseIdentifier.Value, "TR", table, actions, f.Source.Substring(tg.StartOffset, tg.FragmentLength));
 		foreach (string kind in new[] { "ins", "del" })
 		{
 			NonQuery("CREATE TABLE IF NOT EXISTS `__tsql_" + kind + "_" + table + "` SELECT CAST(0 AS SIGNED) AS __conn, x.* FROM `" + table + "` x WHERE 1=0");
@@ -763,17 +686,8 @@ sealed class Engine : IDisposable
 				var tg = (CreateTriggerStatement)Parse(body).Batches[0].Statements[0];
 				var f = new Frame { Proc = (string)row[0], Source = body, Pseudo = pseudo };
 				bool keep = noCount;
-				try
-				{
-					Run(tg.StatementList.Statements, f);
-				}
-				catch (ReturnSignal)
-				{
-				}
-				finally
-				{
-					noCount = keep;
-				}
+				Run(tg.StatementList.Statements, f);
+				noCount = keep;
 			}
 		}
 		finally
@@ -823,7 +737,7 @@ sealed class Engine : IDisposable
 
 	public static bool IsChar(string type)
 	{
-		return type is "varchar" or "nvarchar" or "char" or "nchar" or "text" or "ntext" or "sysname";
+		return type is "varchar" or "nvarchar" or "char";
 	}
 
 	static object Coerce(object value, string type, string length)
@@ -836,26 +750,16 @@ sealed class Engine : IDisposable
 		{
 			switch (type)
 			{
-				case "int": case "smallint": case "tinyint":
+				case "int":
 					return value is string s ? int.Parse(s.Trim()) : Convert.ToInt32(value);
-				case "bigint":
-					return Convert.ToInt64(value);
-				case "bit":
-					return value is string b ? (b.Trim() == "1" || b.Trim().Equals("true", StringComparison.OrdinalIgnoreCase)) : Convert.ToInt64(value) != 0;
-				case "datetime": case "smalldatetime": case "datetime2": case "date":
+				case "datetime":
 					return Convert.ToDateTime(value);
 				case "uniqueidentifier":
 					return value is Guid ? value : new Guid(value.ToString());
-				case "decimal": case "numeric": case "money": case "float": case "real":
-					return Convert.ToDecimal(value);
 			}
-			if (IsChar(type))
-			{
-				string text = value is Guid g ? g.ToString().ToUpperInvariant() : value is DateTime d ? d.ToString("MMM dd yyyy h:mmtt") : value is bool bo ? (bo ? "1" : "0") : Convert.ToString(value);
-				int max = length == null ? (type == "sysname" ? 128 : 1) : length == "max" ? int.MaxValue : int.Parse(length);
-				return text.Length > max ? text.Substring(0, max) : text;
-			}
-			return value;
+			string text = value is Guid g ? g.ToString().ToUpperInvariant() : value is DateTime d ? d.ToString("MMM dd yyyy h:mmtt") : value is bool bo ? (bo ? "1" : "0") : Convert.ToString(value);
+			int max = length == null ? 1 : int.Parse(length);
+			return text.Length > max ? text.Substring(0, max) : text;
 		}
 		catch (FormatException)
 		{

@@ -13,7 +13,6 @@ sealed class RpcParam
 	public bool Output;
 	public byte Type;
 	public int MaxLen;
-	public byte Precision, Scale;
 	public byte[] TypeInfo;
 	public object Value;
 }
@@ -80,8 +79,6 @@ sealed class TdsConnection : IOutput
 					case 0x10: Login(msg); break;
 					case 0x01: Batch(msg); break;
 					case 0x03: Rpc(msg); break;
-					case 0x0E: Transaction(msg); break;
-					case 0x06: Done(0x20, 0, 0xFD); Flush(); break;
 					default: break;
 				}
 			}
@@ -189,10 +186,6 @@ sealed class TdsConnection : IOutput
 		string database = LoginString(msg, 68);
 		// Integrated security sends an SSPI token in place of a user name; like the sign-in
 		// itself, it is taken without checking.
-		if (database == "")
-		{
-			database = "master";
-		}
 		string err = engine.Open(database);
 		if (err != null)
 		{
@@ -242,18 +235,8 @@ sealed class TdsConnection : IOutput
 		int pos = SkipHeaders(msg);
 		int nameLen = BitConverter.ToUInt16(msg, pos);
 		pos += 2;
-		string name;
-		if (nameLen == 0xFFFF)
-		{
-			name = "#" + BitConverter.ToUInt16(msg, pos);
-			pos += 2;
-		}
-		else
-		{
-			name = Encoding.Unicode.GetString(msg, pos, nameLen * 2);
-			pos += nameLen * 2;
-		}
-		pos += 2;
+		string name = Encoding.Unicode.GetString(msg, pos, nameLen * 2);
+		pos += nameLen * 2 + 2;
 		var ps = new List<RpcParam>();
 		while (pos < msg.Length)
 		{
@@ -284,14 +267,6 @@ sealed class TdsConnection : IOutput
 		Flush();
 	}
 
-	void Transaction(byte[] msg)
-	{
-		// Client-side transactions (SqlConnection.BeginTransaction) are not used by the program.
-		Error(50000, "Transaction manager requests are not supported by this stand-in.", "");
-		Done(0x02, 0, 0xFD);
-		Flush();
-	}
-
 	#endregion
 
 	#region types
@@ -301,29 +276,13 @@ sealed class TdsConnection : IOutput
 		p.Type = m[pos++];
 		switch (p.Type)
 		{
-			case 0x26: case 0x68: case 0x6D: case 0x6F: case 0x24: case 0x6E:
+			case 0x26: case 0x6F: case 0x24:
 				p.MaxLen = m[pos++];
-				break;
-			case 0x6A: case 0x6C:
-				p.MaxLen = m[pos++];
-				p.Precision = m[pos++];
-				p.Scale = m[pos++];
-				break;
-			case 0xA5: case 0xAD:
-				p.MaxLen = BitConverter.ToUInt16(m, pos);
-				pos += 2;
 				break;
 			case 0xA7: case 0xAF: case 0xE7: case 0xEF:
 				p.MaxLen = BitConverter.ToUInt16(m, pos);
 				pos += 7;
 				break;
-			case 0x30: p.MaxLen = 1; break;
-			case 0x32: p.MaxLen = 1; break;
-			case 0x34: p.MaxLen = 2; break;
-			case 0x38: p.MaxLen = 4; break;
-			case 0x7F: p.MaxLen = 8; break;
-			case 0x3D: p.MaxLen = 8; break;
-			case 0x3E: p.MaxLen = 8; break;
 			default:
 				throw new NotSupportedException("parameter type 0x" + p.Type.ToString("X2"));
 		}
@@ -332,59 +291,18 @@ sealed class TdsConnection : IOutput
 	static object ReadValue(byte[] m, ref int pos, RpcParam p)
 	{
 		int len;
-		switch (p.Type)
+		if (p.Type is 0xA7 or 0xAF or 0xE7 or 0xEF)
 		{
-			case 0xA5: case 0xAD: case 0xA7: case 0xAF: case 0xE7: case 0xEF:
-				byte[] data;
-				if (p.MaxLen == 0xFFFF)
-				{
-					long total = BitConverter.ToInt64(m, pos);
-					pos += 8;
-					if (total == -1)
-					{
-						return DBNull.Value;
-					}
-					var plp = new MemoryStream();
-					while (true)
-					{
-						int chunk = BitConverter.ToInt32(m, pos);
-						pos += 4;
-						if (chunk == 0)
-						{
-							break;
-						}
-						plp.Write(m, pos, chunk);
-						pos += chunk;
-					}
-					data = plp.ToArray();
-				}
-				else
-				{
-					len = BitConverter.ToUInt16(m, pos);
-					pos += 2;
-					if (len == 0xFFFF)
-					{
-						return DBNull.Value;
-					}
-					data = m[pos..(pos + len)];
-					pos += len;
-				}
-				if (p.Type == 0xE7 || p.Type == 0xEF)
-				{
-					return Encoding.Unicode.GetString(data);
-				}
-				if (p.Type == 0xA7 || p.Type == 0xAF)
-				{
-					return Ansi.GetString(data);
-				}
-				return data;
-			case 0x30: case 0x32: case 0x34: case 0x38: case 0x7F: case 0x3D: case 0x3E:
-				len = p.MaxLen;
-				break;
-			default:
-				len = m[pos++];
-				break;
+			len = BitConverter.ToUInt16(m, pos);
+			pos += 2;
+			if (len == 0xFFFF)
+			{
+				return DBNull.Value;
+			}
+			pos += len;
+			return (p.Type is 0xE7 or 0xEF ? Encoding.Unicode : Ansi).GetString(m, pos - len, len);
 		}
+		len = m[pos++];
 		if (len == 0)
 		{
 			return DBNull.Value;
@@ -392,28 +310,14 @@ sealed class TdsConnection : IOutput
 		object v;
 		switch (p.Type)
 		{
-			case 0x32: case 0x68:
-				v = m[pos] != 0;
-				break;
-			case 0x3D: case 0x6F:
-				v = len == 4
-					? Base.AddDays(BitConverter.ToUInt16(m, pos)).AddMinutes(BitConverter.ToUInt16(m, pos + 2))
-					: Base.AddDays(BitConverter.ToInt32(m, pos)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(m, pos + 4) / 0.3));
-				break;
-			case 0x3E: case 0x6D:
-				v = len == 4 ? BitConverter.ToSingle(m, pos) : BitConverter.ToDouble(m, pos);
+			case 0x6F:
+				v = Base.AddDays(BitConverter.ToInt32(m, pos)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(m, pos + 4) / 0.3));
 				break;
 			case 0x24:
 				v = new Guid(m[pos..(pos + 16)]);
 				break;
-			case 0x6A: case 0x6C:
-				var mag = new byte[16];
-				Array.Copy(m, pos + 1, mag, 0, len - 1);
-				decimal d = new decimal(BitConverter.ToInt32(mag, 0), BitConverter.ToInt32(mag, 4), BitConverter.ToInt32(mag, 8), m[pos] == 0, p.Scale);
-				v = d;
-				break;
 			default:
-				v = len == 1 ? m[pos] : len == 2 ? BitConverter.ToInt16(m, pos) : len == 4 ? BitConverter.ToInt32(m, pos) : (object)BitConverter.ToInt64(m, pos);
+				v = len == 4 ? BitConverter.ToInt32(m, pos) : (object)BitConverter.ToInt64(m, pos);
 				break;
 		}
 		pos += len;
@@ -437,10 +341,8 @@ sealed class TdsConnection : IOutput
 			return 0x26;
 		}
 		if (t == typeof(bool)) { len = 1; return 0x68; }
-		if (t == typeof(double) || t == typeof(float) || t == typeof(decimal)) { len = 8; return 0x6D; }
 		if (t == typeof(DateTime)) { len = 8; return 0x6F; }
 		if (t == typeof(Guid)) { len = 16; return 0x24; }
-		if (t == typeof(byte[])) { len = 8000; return 0xA5; }
 		len = 8000;
 		return 0xE7;
 	}
@@ -453,19 +355,21 @@ sealed class TdsConnection : IOutput
 			return;
 		}
 		B(type);
-		switch (type)
+		if (type == 0xE7)
 		{
-			case 0xA5: U16(len); break;
-			case 0xE7: U16(len); Bytes(Collation); break;
-			default: B((byte)len); break;
+			U16(len); Bytes(Collation);
+		}
+		else
+		{
+			B((byte)len);
 		}
 	}
 
-	void WriteValue(byte type, int len, byte scale, object v)
+	void WriteValue(byte type, int len, object v)
 	{
 		if (v == null || v is DBNull)
 		{
-			if (type == 0xA5 || type == 0xAD || type == 0xA7 || type == 0xAF || type == 0xE7 || type == 0xEF)
+			if (type is 0xA7 or 0xAF or 0xE7 or 0xEF)
 			{
 				U16(0xFFFF);
 			}
@@ -480,51 +384,21 @@ sealed class TdsConnection : IOutput
 			case 0x26:
 				long n = Convert.ToInt64(v);
 				B((byte)len);
-				if (len == 1) B((byte)n); else if (len == 2) U16((int)n); else if (len == 4) I32((int)n); else I64(n);
+				if (len == 4) I32((int)n); else I64(n);
 				break;
 			case 0x68:
 				B(1); B((byte)(Convert.ToBoolean(v) ? 1 : 0));
 				break;
-			case 0x6D:
-				double f = Convert.ToDouble(v);
-				B((byte)len);
-				Bytes(len == 4 ? BitConverter.GetBytes((float)f) : BitConverter.GetBytes(f));
-				break;
 			case 0x6F:
 				DateTime dt = Convert.ToDateTime(v);
-				if (len == 4)
-				{
-					B(4); U16((dt.Date - Base).Days); U16((int)dt.TimeOfDay.TotalMinutes);
-				}
-				else
-				{
-					B(8); I32((dt.Date - Base).Days); I32((int)Math.Round(dt.TimeOfDay.TotalMilliseconds * 0.3));
-				}
+				B(8); I32((dt.Date - Base).Days); I32((int)Math.Round(dt.TimeOfDay.TotalMilliseconds * 0.3));
 				break;
 			case 0x24:
 				B(16); Bytes((v is Guid g ? g : new Guid(v.ToString())).ToByteArray());
 				break;
-			case 0x6A: case 0x6C:
-				decimal d = Math.Round(Convert.ToDecimal(v), scale);
-				int[] bits = decimal.GetBits(d * (decimal)Math.Pow(10, scale - ((decimal.GetBits(d)[3] >> 16) & 0xFF)));
-				B((byte)len); B((byte)(d < 0 ? 0 : 1));
-				var mag = new byte[len - 1];
-				Array.Copy(BitConverter.GetBytes(bits[0]), 0, mag, 0, Math.Min(4, mag.Length));
-				if (mag.Length > 4) Array.Copy(BitConverter.GetBytes(bits[1]), 0, mag, 4, Math.Min(4, mag.Length - 4));
-				if (mag.Length > 8) Array.Copy(BitConverter.GetBytes(bits[2]), 0, mag, 8, Math.Min(4, mag.Length - 8));
-				Bytes(mag);
-				break;
-			case 0xA5: case 0xAD:
-				byte[] b = (byte[])v;
-				U16(b.Length); Bytes(b);
-				break;
 			default:
 				string s = v is DateTime t ? t.ToString("yyyy/MM/dd H:mm:ss") : v.ToString();
-				byte[] text = type == 0xA7 || type == 0xAF ? Ansi.GetBytes(s) : Encoding.Unicode.GetBytes(s);
-				if (len != 0xFFFF && text.Length > len)
-				{
-					text = text[..len];
-				}
+				byte[] text = type is 0xA7 or 0xAF ? Ansi.GetBytes(s) : Encoding.Unicode.GetBytes(s);
 				U16(text.Length); Bytes(text);
 				break;
 		}
@@ -552,7 +426,7 @@ sealed class TdsConnection : IOutput
 			B(0xD1);
 			for (int c = 0; c < n; c++)
 			{
-				WriteValue(types[c], lens[c], 0, row[c]);
+				WriteValue(types[c], lens[c], row[c]);
 			}
 		}
 	}
@@ -592,7 +466,7 @@ sealed class TdsConnection : IOutput
 	{
 		B(0xAC); U16(0); BVarChar(p.Name); B(1); I32(0); U16(0x0009);
 		WriteTypeInfo(p.Type, p.MaxLen, p.TypeInfo);
-		WriteValue(p.Type, p.MaxLen, p.Scale, p.Value);
+		WriteValue(p.Type, p.MaxLen, p.Value);
 	}
 
 	#endregion

@@ -84,21 +84,10 @@ sealed class Translator
 					return "(" + SysDatabases + ") AS " + alias;
 				}
 				return TableName(n.SchemaObject) + " AS " + alias;
-			case QualifiedJoin j:
-				string kind = j.QualifiedJoinType switch
-				{
-					QualifiedJoinType.Inner => " INNER JOIN ",
-					QualifiedJoinType.LeftOuter => " LEFT OUTER JOIN ",
-					QualifiedJoinType.RightOuter => " RIGHT OUTER JOIN ",
-					_ => throw Unsupported(j),
-				};
-				return Table(j.FirstTableReference) + kind + Table(j.SecondTableReference) + " ON " + Bool(j.SearchCondition);
-			case UnqualifiedJoin u when u.UnqualifiedJoinType == UnqualifiedJoinType.CrossJoin:
-				return Table(u.FirstTableReference) + " CROSS JOIN " + Table(u.SecondTableReference);
+			case QualifiedJoin j when j.QualifiedJoinType == QualifiedJoinType.LeftOuter:
+				return Table(j.FirstTableReference) + " LEFT OUTER JOIN " + Table(j.SecondTableReference) + " ON " + Bool(j.SearchCondition);
 			case QueryDerivedTable d:
 				return "(" + Query(d.QueryExpression) + ") AS " + Q(d.Alias.Value);
-			case JoinParenthesisTableReference p:
-				return "(" + Table(p.Join) + ")";
 		}
 		throw Unsupported(t);
 	}
@@ -118,9 +107,6 @@ sealed class Translator
 			case BinaryQueryExpression b when b.BinaryQueryExpressionType == BinaryQueryExpressionType.Union:
 				s = Query(b.FirstQueryExpression) + " UNION " + (b.All ? "ALL " : "") + Query(b.SecondQueryExpression);
 				break;
-			case QueryParenthesisExpression p:
-				s = "(" + Query(p.QueryExpression) + ")";
-				break;
 			default:
 				throw Unsupported(q);
 		}
@@ -128,26 +114,12 @@ sealed class Translator
 		{
 			s += OrderBy(q.OrderByClause);
 		}
-		if (q is QuerySpecification qs && qs.TopRowFilter != null)
-		{
-			if (qs.TopRowFilter.Percent)
-			{
-				throw Unsupported(qs.TopRowFilter);
-			}
-			var top = qs.TopRowFilter.Expression;
-			while (top is ParenthesisExpression pe)
-			{
-				top = pe.Expression;
-			}
-			s += " LIMIT " + Expr(top);
-		}
 		return s;
 	}
 
 	string Spec(QuerySpecification q)
 	{
-		string s = "SELECT " + (q.UniqueRowFilter == UniqueRowFilter.Distinct ? "DISTINCT " : "")
-			+ string.Join(", ", q.SelectElements.Select(Element));
+		string s = "SELECT " + string.Join(", ", q.SelectElements.Select(Element));
 		if (q.FromClause != null)
 		{
 			s += " FROM " + string.Join(", ", q.FromClause.TableReferences.Select(Table));
@@ -160,10 +132,6 @@ sealed class Translator
 		{
 			s += " GROUP BY " + string.Join(", ", q.GroupByClause.GroupingSpecifications.Select(g =>
 				g is ExpressionGroupingSpecification e ? Expr(e.Expression) : throw Unsupported(g)));
-		}
-		if (q.HavingClause != null)
-		{
-			s += " HAVING " + Bool(q.HavingClause.SearchCondition);
 		}
 		return s;
 	}
@@ -235,58 +203,29 @@ sealed class Translator
 	public static string Length(DataTypeReference dt)
 	{
 		var ps = (dt as ParameterizedDataTypeReference)?.Parameters;
-		return ps == null || ps.Count == 0 ? null : ps[0] is MaxLiteral ? "max" : ps[0].Value;
+		return ps == null || ps.Count == 0 ? null : ps[0].Value;
 	}
 
 	static string ColumnType(DataTypeReference dt)
 	{
 		string n = dt.Name.BaseIdentifier.Value.ToLowerInvariant();
-		var ps = (dt as ParameterizedDataTypeReference)?.Parameters;
 		string len = Length(dt);
 		switch (n)
 		{
 			case "int": return "INT";
-			case "bigint": return "BIGINT";
-			case "smallint": return "SMALLINT";
-			case "tinyint": return "TINYINT UNSIGNED";
 			case "bit": return "TINYINT(1)";
-			case "varchar": case "nvarchar": return len == "max" ? "LONGTEXT" : "VARCHAR(" + (len ?? "1") + ")";
-			case "char": case "nchar": return "CHAR(" + (len ?? "1") + ")";
-			case "text": case "ntext": return "LONGTEXT";
-			case "datetime": case "smalldatetime": case "datetime2": return "DATETIME(3)";
-			case "date": return "DATE";
+			case "varchar": case "nvarchar": return "VARCHAR(" + (len ?? "1") + ")";
+			case "char": return "CHAR(" + (len ?? "1") + ")";
+			case "datetime": return "DATETIME(3)";
 			case "uniqueidentifier": return "UUID";
-			case "decimal": case "numeric": return "DECIMAL(" + (len ?? "18") + "," + (ps != null && ps.Count > 1 ? ps[1].Value : "0") + ")";
-			case "money": return "DECIMAL(19,4)";
-			case "float": case "real": return "DOUBLE";
-			case "varbinary": case "binary": case "image": return "LONGBLOB";
 		}
 		throw new SqlError(2715, "Column, parameter, or variable: Cannot find data type " + n + ".");
-	}
-
-	static string CastType(DataTypeReference dt)
-	{
-		string n = dt.Name.BaseIdentifier.Value.ToLowerInvariant();
-		string len = Length(dt);
-		if (Engine.IsChar(n))
-		{
-			return len == null || len == "max" ? "CHAR" : "CHAR(" + len + ")";
-		}
-		switch (n)
-		{
-			case "int": case "bigint": case "smallint": case "tinyint": case "bit": return "SIGNED";
-			case "uniqueidentifier": return "CHAR(36)";
-			case "float": case "real": return "DOUBLE";
-		}
-		return ColumnType(dt);
 	}
 
 	public string CreateTable(CreateTableStatement c)
 	{
 		var parts = new List<string>();
 		var keys = new List<string>();
-		string identity = null;
-		bool keyed = false;
 		foreach (var col in c.Definition.ColumnDefinitions)
 		{
 			string name = Q(col.ColumnIdentifier.Value);
@@ -298,17 +237,10 @@ sealed class Translator
 				{
 					nullable = nc.Nullable;
 				}
-				else if (cons is UniqueConstraintDefinition uc)
-				{
-					keys.Add((uc.IsPrimaryKey ? "PRIMARY KEY (" : "UNIQUE (") + name + ")");
-					keyed |= uc.IsPrimaryKey;
-					nullable &= !uc.IsPrimaryKey;
-				}
 			}
 			if (col.IdentityOptions != null)
 			{
 				def += " AUTO_INCREMENT";
-				identity = name;
 				nullable = false;
 			}
 			def += nullable ? " NULL" : " NOT NULL";
@@ -323,16 +255,7 @@ sealed class Translator
 			if (tc is UniqueConstraintDefinition u)
 			{
 				keys.Add((u.IsPrimaryKey ? "PRIMARY KEY (" : "UNIQUE (") + string.Join(", ", u.Columns.Select(x => Q(x.Column.MultiPartIdentifier.Identifiers[^1].Value))) + ")");
-				keyed |= u.IsPrimaryKey;
 			}
-		}
-		if (identity != null && !keyed)
-		{
-			keys.Add("KEY (" + identity + ")");
-		}
-		if (Params.Count > 0)
-		{
-			throw new SqlError(40000, "Variables are not allowed in a table definition.");
 		}
 		return "CREATE TABLE " + TableName(c.SchemaObjectName) + " (" + string.Join(", ", parts.Concat(keys)) + ")";
 	}
@@ -347,18 +270,12 @@ sealed class Translator
 		{
 			case VariableReference v:
 				return Param(frame.Get(v.Name).Value);
-			case GlobalVariableExpression g:
-				switch (g.Name.ToUpperInvariant())
-				{
-					case "@@ERROR": return engine.Error.ToString();
-					case "@@ROWCOUNT": return engine.RowCount.ToString();
-					case "@@IDENTITY": return engine.Identity.ToString();
-				}
-				throw Unsupported(g);
+			case GlobalVariableExpression g when g.Name.Equals("@@ERROR", StringComparison.OrdinalIgnoreCase):
+				return engine.Error.ToString();
 			case StringLiteral s:
 				return Lit(s.Value);
-			case IntegerLiteral or NumericLiteral or RealLiteral or MoneyLiteral:
-				return ((Literal)x).Value;
+			case IntegerLiteral i:
+				return i.Value;
 			case NullLiteral:
 				return "NULL";
 			case ColumnReferenceExpression c:
@@ -368,46 +285,18 @@ sealed class Translator
 				}
 				var ids = c.MultiPartIdentifier.Identifiers;
 				return ids.Count == 1 ? Q(ids[0].Value) : Q(ids[^2].Value) + "." + Q(ids[^1].Value);
-			case ParenthesisExpression p:
-				return "(" + Expr(p.Expression) + ")";
-			case UnaryExpression u:
-				return (u.UnaryExpressionType == UnaryExpressionType.Negative ? "-" : u.UnaryExpressionType == UnaryExpressionType.BitwiseNot ? "~" : "") + Expr(u.Expression);
-			case BinaryExpression b:
+			case BinaryExpression b when b.BinaryExpressionType == BinaryExpressionType.Add:
 				string l = Expr(b.FirstExpression), r = Expr(b.SecondExpression);
-				switch (b.BinaryExpressionType)
-				{
-					case BinaryExpressionType.Add:
-						return IsString(b.FirstExpression) || IsString(b.SecondExpression) ? "CONCAT(" + l + ", " + r + ")" : "(" + l + " + " + r + ")";
-					case BinaryExpressionType.Subtract: return "(" + l + " - " + r + ")";
-					case BinaryExpressionType.Multiply: return "(" + l + " * " + r + ")";
-					case BinaryExpressionType.Divide: return "(" + l + " / " + r + ")";
-					case BinaryExpressionType.Modulo: return "(" + l + " % " + r + ")";
-				}
-				throw Unsupported(b);
+				return IsString(b.FirstExpression) || IsString(b.SecondExpression) ? "CONCAT(" + l + ", " + r + ")" : "(" + l + " + " + r + ")";
 			case FunctionCall fc:
 				return Function(fc);
-			case LeftFunctionCall lf:
-				return "LEFT(" + string.Join(", ", lf.Parameters.Select(Expr)) + ")";
 			case RightFunctionCall rf:
 				return "RIGHT(" + string.Join(", ", rf.Parameters.Select(Expr)) + ")";
-			case CastCall cc:
-				return "CAST(" + Expr(cc.Parameter) + " AS " + CastType(cc.DataType) + ")";
-			case ConvertCall cv:
-				return "CAST(" + Expr(cv.Parameter) + " AS " + CastType(cv.DataType) + ")";
-			case CoalesceExpression co:
-				return "COALESCE(" + string.Join(", ", co.Expressions.Select(Expr)) + ")";
-			case NullIfExpression ni:
-				return "NULLIF(" + Expr(ni.FirstExpression) + ", " + Expr(ni.SecondExpression) + ")";
 			case SearchedCaseExpression sc:
 				return "CASE" + string.Concat(sc.WhenClauses.Select(w => " WHEN " + Bool(w.WhenExpression) + " THEN " + Expr(w.ThenExpression)))
 					+ (sc.ElseExpression != null ? " ELSE " + Expr(sc.ElseExpression) : "") + " END";
-			case SimpleCaseExpression sc:
-				return "CASE " + Expr(sc.InputExpression) + string.Concat(sc.WhenClauses.Select(w => " WHEN " + Expr(w.WhenExpression) + " THEN " + Expr(w.ThenExpression)))
-					+ (sc.ElseExpression != null ? " ELSE " + Expr(sc.ElseExpression) : "") + " END";
 			case ScalarSubquery sq:
 				return "(" + Query(sq.QueryExpression) + ")";
-			case ParameterlessCall pc when pc.ParameterlessCallType == ParameterlessCallType.CurrentTimestamp:
-				return "NOW(3)";
 		}
 		throw Unsupported(x);
 	}
@@ -422,24 +311,11 @@ sealed class Translator
 			case "ISNULL": return "IFNULL(" + args + ")";
 			case "GETDATE": return "NOW(3)";
 			case "NEWID": return "UUID()";
-			case "LEN": return "CHAR_LENGTH(RTRIM(" + args + "))";
-			case "DATALENGTH": return "LENGTH(" + args + ")";
-			case "CHARINDEX": return "LOCATE(" + args + ")";
-			case "SCOPE_IDENTITY": return engine.Identity.ToString();
-			case "COUNT": return "COUNT(" + (fc.UniqueRowFilter == UniqueRowFilter.Distinct ? "DISTINCT " : "") + args + ")";
 			case "OBJECT_ID":
 				return "(SELECT __so.__id FROM (SELECT id AS __id, name AS __name FROM (" + SysObjects(Database(a[0])) + ") AS __s) AS __so WHERE __so.__name = " + ObjectName(a[0]) + ")";
-			case "OBJECTPROPERTY":
-				string type = (a[1] as StringLiteral)?.Value.ToUpperInvariant() switch
-				{
-					"ISUSERTABLE" => "U",
-					"ISPROCEDURE" => "P",
-					"ISTRIGGER" => "TR",
-					_ => throw Unsupported(a[1]),
-				};
-				return "(SELECT CASE WHEN __so.__xtype = '" + type + "' THEN 1 ELSE 0 END FROM (SELECT id AS __id, xtype AS __xtype FROM (" + SysObjects(null) + ") AS __s) AS __so WHERE __so.__id = " + Expr(a[0]) + ")";
-			case "SUBSTRING": case "UPPER": case "LOWER": case "LTRIM": case "RTRIM": case "REPLACE":
-			case "ABS": case "ROUND": case "FLOOR": case "CEILING": case "MAX": case "MIN": case "SUM": case "AVG":
+			case "OBJECTPROPERTY" when (a[1] as StringLiteral)?.Value.Equals("IsUserTable", StringComparison.OrdinalIgnoreCase) == true:
+				return "(SELECT CASE WHEN __so.__xtype = 'U' THEN 1 ELSE 0 END FROM (SELECT id AS __id, xtype AS __xtype FROM (" + SysObjects(null) + ") AS __s) AS __so WHERE __so.__id = " + Expr(a[0]) + ")";
+			case "COUNT": case "MAX":
 				return name + "(" + args + ")";
 		}
 		throw new SqlError(195, "'" + fc.FunctionName.Value + "' is not a recognized built-in function name.");
@@ -463,29 +339,12 @@ sealed class Translator
 		{
 			case StringLiteral:
 				return true;
-			case VariableReference v:
-				return Engine.IsChar(frame.Get(v.Name).Type);
 			case ColumnReferenceExpression c when c.MultiPartIdentifier != null:
 				return Engine.StringColumns(engine.Connection).Contains(c.MultiPartIdentifier.Identifiers[^1].Value);
-			case ParenthesisExpression p:
-				return IsString(p.Expression);
 			case BinaryExpression b:
-				return b.BinaryExpressionType == BinaryExpressionType.Add && (IsString(b.FirstExpression) || IsString(b.SecondExpression));
+				return IsString(b.FirstExpression) || IsString(b.SecondExpression);
 			case FunctionCall fc:
-				string n = fc.FunctionName.Value.ToUpperInvariant();
-				return n is "ISNULL" ? IsString(fc.Parameters[0]) : n is "SUBSTRING" or "UPPER" or "LOWER" or "LTRIM" or "RTRIM" or "REPLACE";
-			case LeftFunctionCall or RightFunctionCall:
-				return true;
-			case CastCall cc:
-				return Engine.IsChar(cc.DataType.Name.BaseIdentifier.Value.ToLowerInvariant());
-			case ConvertCall cv:
-				return Engine.IsChar(cv.DataType.Name.BaseIdentifier.Value.ToLowerInvariant());
-			case CoalesceExpression co:
-				return IsString(co.Expressions[0]);
-			case SearchedCaseExpression sc:
-				return IsString(sc.WhenClauses[0].ThenExpression);
-			case SimpleCaseExpression sc:
-				return IsString(sc.WhenClauses[0].ThenExpression);
+				return fc.FunctionName.Value.Equals("ISNULL", StringComparison.OrdinalIgnoreCase) && IsString(fc.Parameters[0]);
 		}
 		return false;
 	}
@@ -499,10 +358,6 @@ sealed class Translator
 				{
 					BooleanComparisonType.Equals => " = ",
 					BooleanComparisonType.NotEqualToBrackets or BooleanComparisonType.NotEqualToExclamation => " <> ",
-					BooleanComparisonType.GreaterThan => " > ",
-					BooleanComparisonType.LessThan => " < ",
-					BooleanComparisonType.GreaterThanOrEqualTo or BooleanComparisonType.NotLessThan => " >= ",
-					BooleanComparisonType.LessThanOrEqualTo or BooleanComparisonType.NotGreaterThan => " <= ",
 					_ => throw Unsupported(c),
 				};
 				return Expr(c.FirstExpression) + op + Expr(c.SecondExpression);
@@ -514,17 +369,12 @@ sealed class Translator
 				return "(" + Bool(p.Expression) + ")";
 			case BooleanIsNullExpression isNull:
 				return Expr(isNull.Expression) + (isNull.IsNot ? " IS NOT NULL" : " IS NULL");
-			case LikePredicate like:
-				return Expr(like.FirstExpression) + (like.NotDefined ? " NOT LIKE " : " LIKE ") + Expr(like.SecondExpression)
-					+ (like.EscapeExpression != null ? " ESCAPE " + Expr(like.EscapeExpression) : "");
-			case InPredicate inp:
-				return Expr(inp.Expression) + (inp.NotDefined ? " NOT IN (" : " IN (")
-					+ (inp.Subquery != null ? Query(inp.Subquery.QueryExpression) : string.Join(", ", inp.Values.Select(Expr))) + ")";
+			case LikePredicate like when like.EscapeExpression == null:
+				return Expr(like.FirstExpression) + (like.NotDefined ? " NOT LIKE " : " LIKE ") + Expr(like.SecondExpression);
+			case InPredicate inp when inp.Subquery != null:
+				return Expr(inp.Expression) + (inp.NotDefined ? " NOT IN (" : " IN (") + Query(inp.Subquery.QueryExpression) + ")";
 			case ExistsPredicate ex:
 				return "EXISTS (" + Query(ex.Subquery.QueryExpression) + ")";
-			case BooleanTernaryExpression t:
-				return Expr(t.FirstExpression) + (t.TernaryExpressionType == BooleanTernaryExpressionType.NotBetween ? " NOT BETWEEN " : " BETWEEN ")
-					+ Expr(t.SecondExpression) + " AND " + Expr(t.ThirdExpression);
 		}
 		throw Unsupported(b);
 	}

@@ -33,13 +33,5 @@ namespace PresenceBoard.UI.Deginer
 				intLen = value;
 			}
 		}
-
-		/// <summary>
-		/// サーバー側でも文字数を確認する
-		/// </summary>
-		protected override bool OnServerValidate(string value)
-		{
-			return value.Length <= intLen;
-		}
 	}
 }

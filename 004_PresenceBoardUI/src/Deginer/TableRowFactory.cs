@@ -117,7 +117,6 @@ namespace PresenceBoard.UI.Deginer
 	/// </summary>
 	public class TableEditRowFactory : TableRowFactory
 	{
-		private const string ID_EXPRESSION = "^[^\\\\<>+?#&'\"\\s]+$";
 		private const string TEXT_EXPRESSION = "^[^<>]*$";
 
 		public override TableRow GetTableRow(AuthorityLevel level, DataRow dr, string key)
@@ -145,12 +144,6 @@ namespace PresenceBoard.UI.Deginer
 				case "TitleID":
 					DDLTableRowConfig config = DDLTableRowConfig.GetTableRowConfig(dr, key);
 					return new EmployeeDownListTableRow(config.Title, config.DownListType, config.DropDownSelectText, key);
-				case "EmployeeID":
-					return new EmployeeTextTableRow(GetTitle(key), dr[key].ToString(), ID_EXPRESSION, 15,
-						"<BR>使用できない文字が含まれています。", key, mustEdit);
-				case "PersonNbr":
-					return new EmployeeTextTableRow(GetTitle(key), dr[key].ToString(), "^-?\\d+$", 9,
-						"<BR>数字を入力してください。", key, mustEdit);
 				default:
 					return new EmployeeTextTableRow(GetTitle(key), dr[key].ToString(), TEXT_EXPRESSION, GetMaxLength(key),
 						"<BR>&lt;と&gt;は使用できません。", key, mustEdit);
@@ -164,7 +157,9 @@ namespace PresenceBoard.UI.Deginer
 		{
 			switch (key)
 			{
+				case "EmployeeID":
 				case "Alias":		return 15;
+				case "PersonNbr":	return 9;
 				case "Telephone1":
 				case "Telephone2":	return 30;
 				case "CardCode":
