@@ -335,12 +335,9 @@ sealed class Engine : IDisposable
 
 	static SqlError Map(MySqlException e)
 	{
-		string m = e.Message;
-		switch (e.Number)
-		{
-			case 1062: return new SqlError(2627, "Violation of PRIMARY KEY constraint. Cannot insert duplicate key. " + m);
-			default: return new SqlError(50000, m);
-		}
+		return e.Number == 1062
+			? new SqlError(2627, "Violation of PRIMARY KEY constraint. Cannot insert duplicate key. " + e.Message)
+			: new SqlError(50000, e.Message);
 	}
 
 	void ExecSql(TSqlStatement s, Frame f)
@@ -733,11 +730,6 @@ sealed class Engine : IDisposable
 	static void Assign(Var v, object value)
 	{
 		v.Value = Coerce(value, v.Type, v.Length);
-	}
-
-	public static bool IsChar(string type)
-	{
-		return type is "varchar" or "nvarchar" or "char";
 	}
 
 	static object Coerce(object value, string type, string length)

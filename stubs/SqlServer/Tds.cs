@@ -299,8 +299,9 @@ sealed class TdsConnection : IOutput
 			{
 				return DBNull.Value;
 			}
+			string text = (p.Type is 0xE7 or 0xEF ? Encoding.Unicode : Ansi).GetString(m, pos, len);
 			pos += len;
-			return (p.Type is 0xE7 or 0xEF ? Encoding.Unicode : Ansi).GetString(m, pos - len, len);
+			return text;
 		}
 		len = m[pos++];
 		if (len == 0)
