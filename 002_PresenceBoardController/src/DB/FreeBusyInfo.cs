@@ -38,7 +38,7 @@ namespace PresenceBoard.Controller.DB
 				{
 					// One digit per 30-minute slot; the status codes handled below are 1 to 3,
 					// with 0 counted as free.
-					freebusy = this.GetFreeBusy(mail, DateTime.Today.AddHours(-9), DateTime.Today.AddHours(14.5), 30);
+					freebusy = this.GetFreeBusy(mail, DateTime.Today.AddHours(-9), DateTime.Today.AddHours(15), 30);
 				}
 
 				int hh = DateTime.Now.Hour;
