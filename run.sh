@@ -72,16 +72,22 @@ install_database() {
 
 # IIS stand-in: nginx (basic auth) in front of fastcgi-mono-server4, site on 127.0.0.1:8080
 start_site() {
-	spawn fastcgi fastcgi-mono-server4 /applications=/:"$ROOT/004_PresenceBoardUI/src" /socket=tcp:127.0.0.1:9000
+	spawn fastcgi env XDG_CONFIG_HOME="$RUN/config" fastcgi-mono-server4 /applications=/:"$ROOT/004_PresenceBoardUI/src" /socket=tcp:127.0.0.1:9000
 	wait_port 9000
 	spawn nginx nginx -p "$ROOT/" -c stubs/iis/nginx.conf
 	wait_port 8080
 }
 
-# Exchange stand-in on 127.0.0.1:8081, reading a copy of the sample calendar
+# Exchange stand-in on https://127.0.0.1:8081, reading a copy of the sample calendar; its
+# self-signed certificate goes into the Mono trust store of the site (XDG_CONFIG_HOME=.run/config)
 start_exchange() {
 	cp stubs/Exchange/calendar.txt "$RUN/exchange-calendar.txt"
-	spawn exchange python3 stubs/Exchange/exchange.py --address 127.0.0.1 --port 8081 --calendar "$RUN/exchange-calendar.txt"
+	openssl req -x509 -newkey rsa:2048 -nodes -subj /CN=127.0.0.1 -addext subjectAltName=IP:127.0.0.1 -days 30 \
+		-keyout "$RUN/exchange-key.pem" -out "$RUN/exchange-cert.pem" 2> "$RUN/openssl.log"
+	rm -rf "$RUN/config"
+	XDG_CONFIG_HOME="$RUN/config" cert-sync --quiet --user "$RUN/exchange-cert.pem"
+	spawn exchange python3 stubs/Exchange/exchange.py --address 127.0.0.1 --port 8081 --calendar "$RUN/exchange-calendar.txt" \
+		--cert "$RUN/exchange-cert.pem" --key "$RUN/exchange-key.pem"
 	wait_port 8081
 }
 

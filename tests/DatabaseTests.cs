@@ -45,16 +45,15 @@ namespace PresenceBoard.Tests
 		[Fact]
 		public void SqlErrorComesBackAsAFailedUpdate()
 		{
-			// 同じ組織の 2 度目の登録は主キー重複
-			Organizations orgs = null;
+			// 同じ組織の 2 度目の登録は主キー重複 (同じインスタンスで続けて呼ぶ)
+			Organizations orgs = new Organizations();
 			for (int i = 0; i < 2; i++)
 			{
-				DataSet ds = new Organizations().GetList();
+				DataSet ds = orgs.GetList();
 				DataRow org = Db.NewRow(ds.Tables["Organizations"]);
 				org["OrgID"] = "DB1";
 				org["OrgParentID"] = "0";
 				org["OrgName"] = "総務部";
-				orgs = new Organizations();
 				Assert.Equal(i == 0, orgs.UpdateList(ds));
 			}
 			Assert.IsType<SqlException>(orgs.LastException);

@@ -218,7 +218,7 @@ namespace PresenceBoard.DataComponent
 				conDB.Open();
 				// The rows go into a table named by TableName. If TableName is null the adapter's
 				// default table name is used instead.
-				daData.Fill(dsStage1, strTableName);
+				daData.Fill(dsStage1, (strTableName == null) ? SqlDataAdapter.DefaultSourceTableName : strTableName);
 				conDB.Close();
 
 				return dsStage1;
@@ -236,6 +236,8 @@ namespace PresenceBoard.DataComponent
 				{
 					conDB.Close();
 				}
+				// Releases the parameters, so the next call can add them to its own command.
+				if(daData.SelectCommand != null) daData.SelectCommand.Parameters.Clear();
 			}
 		}
 
@@ -261,7 +263,7 @@ namespace PresenceBoard.DataComponent
 				conDB.Open();
 				// Uses whichever of the three commands each row state needs. A missing procedure
 				// name leaves that command null, so rows of that state make Update fail.
-				daData.Update(chgSet, strTableName);
+				daData.Update(chgSet, (strTableName == null) ? SqlDataAdapter.DefaultSourceTableName : strTableName);
 				conDB.Close();
 
 				return true;
@@ -277,6 +279,9 @@ namespace PresenceBoard.DataComponent
 				{
 					conDB.Close();
 				}
+				if(daData.InsertCommand != null) daData.InsertCommand.Parameters.Clear();
+				if(daData.DeleteCommand != null) daData.DeleteCommand.Parameters.Clear();
+				if(daData.UpdateCommand != null) daData.UpdateCommand.Parameters.Clear();
 			}
 		}
 
@@ -304,6 +309,7 @@ namespace PresenceBoard.DataComponent
 				{
 					conDB.Close();
 				}
+				if(cmdCommand != null) cmdCommand.Parameters.Clear();
 			}
 		}
 
@@ -322,9 +328,8 @@ namespace PresenceBoard.DataComponent
 			{
 				foreach(SqlParameter parm in prms)
 				{	
-					// A SqlParameter belongs to one collection at a time. Each call adds the same
-					// objects to a new command, and can fail while an earlier command still holds
-					// them.
+					// A SqlParameter belongs to one collection at a time; each data method clears
+					// its commands' parameters when it ends, so the same objects can be added again.
 					cmdCommand.Parameters.Add(parm);
 				}
 			}

@@ -57,9 +57,9 @@ namespace PresenceBoard.DataComponent
 
 		public string GetFreeBusy(string strEmailAddress, DateTime dtStart, DateTime dtEnd, int interval)
 		{
-			// Plain HTTP, so credentials and data travel unencrypted unless the server enforces
-			// otherwise.
-			string pubUrl = @"http://" + strServer + @"/public/";
+			// HTTPS, so the credentials sent with the request travel encrypted.
+			string pubUrl = @"https://" + strServer + @"/public/";
+			WebResponse resFB = null;
 
 			try                  
 			{
@@ -97,7 +97,7 @@ namespace PresenceBoard.DataComponent
 				wrFB.Timeout = 30000;
 
 				//get the response from the website
-				WebResponse resFB = wrFB.GetResponse();
+				resFB = wrFB.GetResponse();
 
 				//retrieve the responsestream
 				Stream FBxmlResponse = resFB.GetResponseStream();
@@ -135,6 +135,11 @@ namespace PresenceBoard.DataComponent
 			catch(Exception ex)
 			{
 				exLast = ex;
+			}
+			finally
+			{
+				// Releases the connection also when reading or parsing the response failed.
+				if(resFB != null) resFB.Close();
 			}
 
 			// Any failure, including no match, returns an empty string; check LastException to

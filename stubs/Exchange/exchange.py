@@ -1,14 +1,15 @@
 #!/usr/bin/env python3
 # Stand-in for Exchange 2000/2003 (not the product): the public free/busy page and a person's
 # calendar page, computed from a plain appointment file that is read again on every request.
-#   python3 exchange.py [--address 127.0.0.1] [--port 8081] [--calendar calendar.txt]
+#   python3 exchange.py [--address 127.0.0.1] [--port 8081] [--calendar calendar.txt] --cert cert.pem --key key.pem
+# Served over HTTPS with the given certificate.
 # GET /public/?Cmd=freebusy&start=...Z&end=...Z&interval=30&u=SMTP:<mail>
 #   -> <a:response xmlns:a="WM"> with one a:item (a:email, a:fbdata: one digit per interval,
 #      0 free, 1 tentative, 2 busy, 3 out of office); no item for an address without appointments.
 # GET /exchange/<alias>/Calendar -> the appointments of the mailbox <alias>@...
 # Appointment lines: mail, start, end, status (Tentative, Busy or OOF), subject; separated by tabs.
 # Start and end are local times, "HH:MM" for every day or "YYYY-MM-DDTHH:MM" for one day.
-import argparse, datetime, html, http.server, urllib.parse
+import argparse, datetime, html, http.server, ssl, urllib.parse
 
 STATUS = {"tentative": 1, "busy": 2, "oof": 3}
 
@@ -79,7 +80,12 @@ parser = argparse.ArgumentParser()
 parser.add_argument("--address", default="127.0.0.1")
 parser.add_argument("--port", type=int, default=8081)
 parser.add_argument("--calendar", default="calendar.txt")
+parser.add_argument("--cert")
+parser.add_argument("--key")
 args = parser.parse_args()
 server = http.server.ThreadingHTTPServer((args.address, args.port), Handler)
+context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
+context.load_cert_chain(args.cert, args.key)
+server.socket = context.wrap_socket(server.socket, server_side=True)
 server.calendar = args.calendar
 server.serve_forever()

@@ -34,6 +34,6 @@ function ShowDetail()
 function ShowSchedule(server)
 {
 	HideContextMenu();
-	subWin = window.open("http://" + server + "/exchange/" + ScheduleList.selEmpID.value + "/Calendar",
+	subWin = window.open("https://" + server + "/exchange/" + ScheduleList.selEmpID.value + "/Calendar",
 		"PBSchedule", "width=800,height=600,scrollbars=yes,resizable=yes");
 }
