@@ -25,8 +25,7 @@ namespace PresenceBoard.Controller
 			if(strErrorLogPath !=  null)
 			{
 				StreamWriter sw = new StreamWriter(strErrorLogPath, true);
-				// "hh" is the 12-hour clock with no AM/PM, so 9:00 and 21:00 are logged alike.
-				sw.WriteLine("DateTime : " + DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss"));
+				sw.WriteLine("DateTime : " + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"));
 				sw.WriteLine(text);
 				sw.WriteLine("-----------------------------------------------------------------\n");
 				sw.Close();

@@ -154,9 +154,8 @@ namespace PresenceBoard.Controller
 				ds = this.GetNewList();
 				state.SelectedOrganization = strOrgID;
 			}
-			// Returns the set held in state rather than the local variable; both agree except when
-			// the fetch returned null.
-			return GetState().DataSet;
+			// A fetch that returned null gives null, not the set still held in state.
+			return ds;
 		}
 	}
 

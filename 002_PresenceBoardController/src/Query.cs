@@ -142,7 +142,8 @@ namespace PresenceBoard.Controller
 
 			if(this.strOrganizationID != null)
 			{
-				// Values are appended unencoded, so IDs or URLs containing & or # split the query.
+				// IDs are appended unencoded, so IDs containing & or # split the query; the main
+				// frame URL below is encoded.
 				str += SELECTED_ORGANIZAION + "=" + this.strOrganizationID + "&";
 			}
 
@@ -158,7 +159,7 @@ namespace PresenceBoard.Controller
 
 			if(this.strMainPageUrl != null)
 			{
-				str += MAIN_FRAME_URL + "=" + this.strMainPageUrl + "&";
+				str += MAIN_FRAME_URL + "=" + HttpUtility.UrlEncode(this.strMainPageUrl) + "&";
 			}
 
 			// Drops the trailing '&', or the lone '?' when nothing was added, giving "".

@@ -314,7 +314,7 @@ namespace PresenceBoard.Controller.Consts
 		/// <summary>権限情報：権限名</summary>
 		public const string ROLE_NAME		= "RoleName";
 		/// <summary>権限情報：権限名型</summary>
-		public const SqlDbType ROLE_NAME_TYPE	= SqlDbType.Bit;
+		public const SqlDbType ROLE_NAME_TYPE	= SqlDbType.VarChar;
 		/// <summary>権限情報：権限名型長</summary>
 		public const int ROLE_NAME_LENGTH	= 50;
 		

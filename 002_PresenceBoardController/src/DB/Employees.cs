@@ -69,6 +69,7 @@ namespace PresenceBoard.Controller.DB
 
 		public DataSet GetSelectList()
 		{
+			this.SelectParameters = null;
 			this.StoredProcedureSelect	= "my_GetEmployeeSelect";
 
 			return this.GetList();
