@@ -45,6 +45,9 @@ namespace PresenceBoard.Tests
 			}
 			web.Get("TreeViewForm.aspx?OrganizationID=110&MainFrameUrl=EmployeeMoveForm.aspx");
 			Assert.Contains("href=\"EmployeeMoveForm.aspx?OrganizationID=120&amp;MainFrameUrl=EmployeeMoveForm.aspx\"", web.Html);
+			// 自身のクエリを持つメインフレーム URL はエンコードして渡す
+			web.Get("TreeViewForm.aspx?OrganizationID=110&MainFrameUrl=" + WebUtility.UrlEncode("EmployeeMoveForm.aspx?IsNew=True"));
+			Assert.Contains("&amp;MainFrameUrl=EmployeeMoveForm.aspx%3fIsNew%3dTrue\"", web.Html);
 			web.Get("Default.aspx");
 			Assert.DoesNotContain("MainFrameUrl", web.Html);
 
@@ -195,6 +198,8 @@ namespace PresenceBoard.Tests
 		public void AddChangeAndRemoveAdministrators()
 		{
 			WebData.AddEmployee("admin1", "120", "管理", "一", "カンリ", "イチ", "Kanri", "Ichi", "", Guid.Empty, 20);
+			WebData.AddEmployee("admin2", "120", "管理", "二", "カンリ", "ニ", "Kanri", "Ni", "", Guid.Empty, 21);
+			Db.Query("DELETE FROM Admins WHERE EmployeeID = 'admin2' INSERT INTO Admins (EmployeeID, AdminLevel) VALUES ('admin2', 2)");
 			WebSession web = new WebSession("pbadmin");
 			Manage(web, "AdminForm.aspx", "110");
 			web.Click("btnNew", "ctrlDdlSelSerach$ddlSelect", "admin1", "rdoAdminLevel", "3");
@@ -217,8 +222,12 @@ namespace PresenceBoard.Tests
 			web.Click("ctrlDdlSelSerach$btnSerach", "ctrlDdlSelSerach$txtAlias", "nobody");
 			Assert.Contains("指定したエイリアスは、存在しません。", web.Html);
 
+			// 選択中の行を削除すると選択は解除され、更新ボタンは次の行 (admin2) を変えない
 			Manage(web, "AdminForm.aspx", "110");
+			web.ClickRow("admin1");
 			web.ClickInRow("admin1", "削除");
+			web.Click("btnUpdate", "rdoAdminLevel", "4");
+			Assert.Contains(">2</td>", web.RowOf("admin2"));
 			web.Click("btnUpdateDB");
 			Assert.Null(Column("Admins", "AdminLevel", "EmployeeID", "admin1"));
 		}
@@ -263,7 +272,7 @@ namespace PresenceBoard.Tests
 			Assert.DoesNotContain("<EmployeeID>sato</EmployeeID>", found);
 
 			Assert.Contains("<UpdateScheduleResult>false</UpdateScheduleResult>",
-				Soap("DataAccessService", "UpdateSchedule", "<EmpId>suzuki</EmpId><ReturnTime>9:99</ReturnTime><Condition>外出中</Condition><Memo>x</Memo>"));
+				Soap("DataAccessService", "UpdateSchedule", "<EmpId>suzuki</EmpId><ReturnTime>17:30頃</ReturnTime><Condition>外出中</Condition><Memo>x</Memo>"));
 			Assert.Contains("<UpdateScheduleResult>true</UpdateScheduleResult>",
 				Soap("DataAccessService", "UpdateSchedule", "<EmpId>suzuki</EmpId><ReturnTime>17:30</ReturnTime><Condition>会議</Condition><Memo>本社</Memo>"));
 			string schedule = Soap("DataAccessService", "GetSchedule", "<EmpID>suzuki</EmpID>");

@@ -112,6 +112,7 @@ namespace PresenceBoard.UI
 			if (e.Item.DataSetIndex < dvAdmins.Count )
 			{
 				dvAdmins.Delete(e.Item.DataSetIndex);
+				dgAdmins.SelectedIndex = -1;
 			}
 
 			BindGrid();

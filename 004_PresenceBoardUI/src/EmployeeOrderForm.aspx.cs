@@ -71,14 +71,18 @@ namespace PresenceBoard.UI
 				ddtl = new DropDownTitleList(ddlTitles, true);
 				ddtl.BindList();
 
-				// Keeps the controller's title if the list still has it. With no title, the
-				// controller adopts the list's default selection.
+				// Keeps the controller's title if the list still has it. With no title, or one the
+				// list no longer has, the controller adopts the list's default selection.
 				if (cont.TitleID != null)
 				{
 					ListItem li = ddlTitles.Items.FindByValue(cont.TitleID);
 					if (li != null)
 					{
 						ddlTitles.SelectedIndex = ddlTitles.Items.IndexOf(li);
+					}
+					else
+					{
+						cont.TitleID = ddtl.SelectedID;
 					}
 				}
 				else

@@ -122,12 +122,12 @@ namespace PresenceBoard.UI
 					if (SortKey.EndsWith("DESC" ))
 					{
 						col.HeaderText += strDes;
-						col.FooterText += "△";
+						col.FooterText = "△";
 					}
 					else
 					{
 						col.HeaderText += strAsc;
-						col.FooterText += "▽";
+						col.FooterText = "▽";
 					}
 				}
 			}

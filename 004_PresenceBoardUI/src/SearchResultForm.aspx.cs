@@ -183,7 +183,7 @@ namespace PresenceBoard.UI
 				//グリッドの行の背景色の設定
 				if (strEmpID != null && strEmpID !="" && strEmpID ==empID)
 				{
-					dgi.Attributes.Add("style" , "#CCDDFF");
+					dgi.Attributes.Add("style" , "cursor: hand;overflow:hidden;background-color:#CCDDFF;");
 				}
 				
 				//行のCell分繰り返し、ポップアップツールチップにする

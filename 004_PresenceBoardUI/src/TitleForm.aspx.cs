@@ -272,15 +272,6 @@ namespace PresenceBoard.UI
 			Url url = new Url("Default.aspx");
 			url.Query = cont.RequestParams;
 
-			// アプリケーションの検索用にインスタンスを作る
-			ApplicationList contApp = new ApplicationList();
-			// データベースのタイトルデータがすべて削除されていたら、Defaultページに
-			// リダイレクトするクライアントスクリプトを書いて表示
-			if(!contApp.IsExistTitle())
-			{
-				strClientScript = "top.document.location.replace('" + url.GetUrlString() + "');";
-			}
-
 			// TitleOrder is renumbered 1..n in the current view order, which closes gaps left by
 			// deletes and moves.
 			int i = 1;
@@ -290,6 +281,15 @@ namespace PresenceBoard.UI
 				drv["TitleOrder"] = i++;
 			}
 			cont.Update();
+
+			// アプリケーションの検索用にインスタンスを作る
+			ApplicationList contApp = new ApplicationList();
+			// データベースのタイトルデータがすべて削除されていたら、Defaultページに
+			// リダイレクトするクライアントスクリプトを書いて表示
+			if(!contApp.IsExistTitle())
+			{
+				strClientScript = "top.document.location.replace('" + url.GetUrlString() + "');";
+			}
 			// The table is reloaded after the update so saved rows carry their database values.
 			dvTitles.Table = cont.GetNewTable("Titles");
 			dvTitles.Sort = cont.SortKey;

@@ -138,7 +138,7 @@ namespace PresenceBoard.UI.WebService
         {
             bool result = false;
  
-            if(System.Text.RegularExpressions.Regex.IsMatch(time, @"[0-2][0-9]:[03][0]"))
+            if(System.Text.RegularExpressions.Regex.IsMatch(time, @"^[0-2][0-9]:[03][0]$"))
             {
                 if(int.Parse(time.Substring(0,2).ToString())<24)
                     result = true;
