@@ -83,13 +83,24 @@ namespace PresenceBoard.Tests
 			Assert.Equal("210", Db.Scalar("SELECT OrgID FROM BALKLOADDATAEmployees20300102 WHERE EmployeeID = 'E201'"));
 			Assert.Equal("0", Db.Scalar("SELECT OrgParentID FROM BALKLOADDATAOrganizations20300102 WHERE OrgID = '100'"));
 
+			// 要素の間に空白のない XML も同じく読む
 			string bad = Path.GetTempFileName();
+			File.WriteAllText(bad, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(DataPath("Standard.xml")), ">\\s+<", "><"));
+			Assert.Contains("処理が完了しました。", Import(bad, 0, false, new DateTime(2030, 1, 5)));
+			Assert.Equal("110", Db.Scalar("SELECT OrgID FROM BALKLOADDATAEmployees20300105 WHERE EmployeeID = 'E001'"));
+			Assert.Equal("Manager", Db.Scalar("SELECT TitleNameE FROM BALKLOADDATATitles20300105"));
+
 			File.WriteAllText(bad, File.ReadAllText(DataPath("Standard.xml")).Replace("<Gender>M</Gender>", "<Gender>X</Gender>"));
 			List<string> messages = Import(bad, 0, false, new DateTime(2030, 1, 4));
-			File.Delete(bad);
 			Assert.Contains("不適切なデータを発見したため、処理を中断しました。", messages[0]);
 			Assert.Contains("'X'は不正な値です。", File.ReadAllText(Path.Combine(Application.StartupPath, "BalkLoadErrorLog.txt")));
 			Assert.Equal(0, Count("SELECT COUNT(*) FROM sysobjects WHERE name LIKE 'BALKLOADDATA%20300104'"));
+
+			// 役職の項目長の超過も止める
+			File.WriteAllText(bad, File.ReadAllText(DataPath("Standard.xml")).Replace("<TitleNameE>Manager</TitleNameE>", "<TitleNameE>" + new string('M', 51) + "</TitleNameE>"));
+			Assert.Contains("不適切なデータを発見したため、処理を中断しました。", Import(bad, 0, false, new DateTime(2030, 1, 6))[0]);
+			File.Delete(bad);
+			Assert.Equal(0, Count("SELECT COUNT(*) FROM sysobjects WHERE name LIKE 'BALKLOADDATA%20300106'"));
 		}
 
 		[Fact]

@@ -394,23 +394,33 @@ namespace PresenceBoardManager
 				}
 
 			}
-			catch(SqlException e)
+			catch(Exception e)
 			{
-				// On a SQL failure the dated tables are dropped, the connection is closed and the
+				// On any failure the dated tables are dropped, the connection is closed and the
 				// exception is thrown again. The live tables are never touched.
-				cmdRemoveTables.Parameters["@EffectiveDate"].Value = effectiveDateStr;
-				cmdRemoveTables.ExecuteNonQuery();
-
-				conPresenceBoard.Close();
+				try
+				{
+					cmdRemoveTables.Parameters["@EffectiveDate"].Value = effectiveDateStr;
+					cmdRemoveTables.ExecuteNonQuery();
+				}
+				finally
+				{
+					conPresenceBoard.Close();
+				}
 				throw e;
 			}
 
 			// The rename only happens once every insert has succeeded.
 			CurrentState = State.RENAME_TABLE;
-			cmdRenameTable.Parameters["@EffectiveDate"].Value = effectiveDateStr;
-			cmdRenameTable.ExecuteNonQuery();
-
-			conPresenceBoard.Close();
+			try
+			{
+				cmdRenameTable.Parameters["@EffectiveDate"].Value = effectiveDateStr;
+				cmdRenameTable.ExecuteNonQuery();
+			}
+			finally
+			{
+				conPresenceBoard.Close();
+			}
 
 		}
 

@@ -145,11 +145,10 @@ namespace PresenceBoardManager
             if (dsSchema.Tables.Contains(tableName))
             {
                 this.NullValidate(tableName);
-                // The result of this length check is not included in bRet below.
-                this.LengthValidate(tableName);
+                bool isLenVaild = this.LengthValidate(tableName);
                 bool isCharVaild = this.AbusionCharValidate(tableName);
                 bool isRqdVaild = this.RequiredValidate(tableName, "TitleName");
-                bRet = (isCharVaild && isRqdVaild);
+                bRet = (isLenVaild && isCharVaild && isRqdVaild);
             }
 			return bRet;
 		}

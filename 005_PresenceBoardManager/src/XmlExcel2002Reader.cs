@@ -136,11 +136,11 @@ namespace PresenceBoardManager
                                     string value = this.ReadInnerXml().ToString();
 
                                     // ReadInnerXml returns markup, so entities are undone by hand;
-                                    // &amp; first means "&amp;lt;" becomes "&lt;", not "<".
-                                    value = value.Replace("&amp;", "&");
+                                    // &amp; last means "&amp;lt;" becomes "&lt;", not "<".
                                     value = value.Replace("&lt;", "<");
                                     value = value.Replace("&gt;", ">");
                                     value = value.Replace("&quot;", "\"");
+                                    value = value.Replace("&amp;", "&");
 
                                     dsBalk.Tables[tableName].Rows[row][columnName] = value;
                                 }

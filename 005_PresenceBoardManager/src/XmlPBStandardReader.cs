@@ -43,8 +43,12 @@ namespace PresenceBoardManager
 
             try
             {
-                while (Read())
+                // ReadInnerXml already moves to the node after the field, so that node is not read
+                // past.
+                bool isNextRead = false;
+                while (isNextRead || Read())
                 {
+                    isNextRead = false;
                     if (NodeType == XmlNodeType.Element)
                     {
 
@@ -74,13 +78,14 @@ namespace PresenceBoardManager
                                 // to and throws.
                                 int row = dsBalk.Tables[tableName].Rows.Count - 1;
                                 string value = this.ReadInnerXml().ToString();
+                                isNextRead = true;
 
-                                // &amp; is replaced first so escaped entity text is not decoded
+                                // &amp; is replaced last so escaped entity text is not decoded
                                 // twice.
-                                value = value.Replace("&amp;", "&");
                                 value = value.Replace("&lt;", "<");
                                 value = value.Replace("&gt;", ">");
                                 value = value.Replace("&quot;", "\"");
+                                value = value.Replace("&amp;", "&");
 
                                 dsBalk.Tables[tableName].Rows[row][columnName] = value;
                                 break;

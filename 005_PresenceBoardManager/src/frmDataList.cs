@@ -451,7 +451,7 @@ namespace PresenceBoardManager {
 					}
 				} catch(Exception ex){
 					//ファイルログ出力
-					string filepath = Application.StartupPath+"\\" + System.DateTime.Now.ToString("yyyyMMddhhmmss") + "TaskScheduleErrLog.txt";
+					string filepath = Application.StartupPath+"\\" + System.DateTime.Now.ToString("yyyyMMddHHmmss") + "TaskScheduleErrLog.txt";
 					// Opened in append mode, so a second failure with the same timestamp name adds
 					// to the same file. Only the exception message is written.
 					System.IO.StreamWriter sw = new System.IO.StreamWriter(filepath,true);
@@ -566,6 +566,7 @@ namespace PresenceBoardManager {
 				FrmSetBalkLoad frm=new FrmSetBalkLoad();
 				// The dialog is modal, so the refresh runs only after it closes.
 				frm.ShowDialog(this);
+				frm.Dispose();
 
 				//現在の表示モードに応じた表示を行う
 				FrmRefresh(sender);

@@ -273,6 +273,8 @@ namespace PresenceBoardManager.AD
 				// The manager value is a distinguished name. Manager is never null here, so an
 				// empty manager simply fails the regex.
 				String strManager = user.Manager;
+				// Reset for each user, so a ManagerID from the previous user is not carried over.
+				cmd.Parameters["@ManagerID"].Value = "";
 
 				if ( strManager != null )
 				{

@@ -169,11 +169,7 @@ namespace PresenceBoardManager.Consts
         public const System.Data.SqlDbType ROLE_ADMIN_LEVEL_TYPE = System.Data.SqlDbType.Int;
         public const int ROLE_ADMIN_LEVEL_LENGTH = 4;
         public const string ROLE_NAME = "RoleName";
-        /// <summary>
-        /// RoleName is declared Bit with length 50, unlike RoleID; a parameter built from these
-        /// constants is sent as a bit.
-        /// </summary>
-        public const System.Data.SqlDbType ROLE_NAME_TYPE = System.Data.SqlDbType.Bit;
+        public const System.Data.SqlDbType ROLE_NAME_TYPE = System.Data.SqlDbType.VarChar;
         public const int ROLE_NAME_LENGTH = 50;
         public const string ROLE_ADMIN_PAGE = "RoleAdminPage";
         public const System.Data.SqlDbType ROLE_ADMIN_PAGE_TYPE = System.Data.SqlDbType.Bit;

@@ -217,9 +217,9 @@ namespace PresenceBoardManager.View
 					}
 				}
 			}
-			catch
+			catch(Exception ex)
 			{
-				throw new Exception("アプリケーション設定ファイル内のメール関連の項目のvalueが正しく設定されているかご確認ください。");
+				throw new Exception("アプリケーション設定ファイル内のメール関連の項目のvalueが正しく設定されているかご確認ください。", ex);
 			}
 			return true;
 		}

@@ -40,6 +40,8 @@ namespace PresenceBoardManager.View
 			// Sorting by parent, then order, then kana name sets the order of siblings, because
 			// children are added in view order.
 			dvOrgs = new DataView(); 
+			htNodes.Clear();
+			tvOrgs.Nodes.Clear();
 			dvOrgs.Table = dt;
 			dvOrgs.Sort = "OrgParentID,OrgOrder,OrgNameKANA";
 			BindTree();
