@@ -99,9 +99,15 @@ namespace DBInstaller
 
 			SqlCommand cmd = new SqlCommand( Sql, cnn );
 			cmd.Connection.Open();
-			cmd.Connection.ChangeDatabase( DatabaseName );
-			cmd.ExecuteNonQuery();
-			cmd.Connection.Close();
+			try
+			{
+				cmd.Connection.ChangeDatabase( DatabaseName );
+				cmd.ExecuteNonQuery();
+			}
+			finally
+			{
+				cmd.Connection.Close();
+			}
 		}
 
 		private void GetSql( string svName , string dbName , string Name)
@@ -133,6 +139,7 @@ namespace DBInstaller
 				}
 
 			}
+			objReader.Close();
 		}
 	}
 }
