@@ -11,7 +11,8 @@ namespace PresenceBoard.DataComponent
 	/// </summary>
 	public class DBAccess
 	{
-		private string strTableName = null;
+		// Built without a table name, the adapter's default table name is used.
+		private string strTableName = SqlDataAdapter.DefaultSourceTableName;
 		private string strSpNameSelect = null;
 		private string strSpNameInsert = null;
 		private string strSpNameUpdate = null;
@@ -216,9 +217,8 @@ namespace PresenceBoard.DataComponent
 			{
 				//Get data
 				conDB.Open();
-				// The rows go into a table named by TableName. If TableName is null the adapter's
-				// default table name is used instead.
-				daData.Fill(dsStage1, (strTableName == null) ? SqlDataAdapter.DefaultSourceTableName : strTableName);
+				// The rows go into a table named by TableName.
+				daData.Fill(dsStage1, strTableName);
 				conDB.Close();
 
 				return dsStage1;
@@ -263,7 +263,7 @@ namespace PresenceBoard.DataComponent
 				conDB.Open();
 				// Uses whichever of the three commands each row state needs. A missing procedure
 				// name leaves that command null, so rows of that state make Update fail.
-				daData.Update(chgSet, (strTableName == null) ? SqlDataAdapter.DefaultSourceTableName : strTableName);
+				daData.Update(chgSet, strTableName);
 				conDB.Close();
 
 				return true;
