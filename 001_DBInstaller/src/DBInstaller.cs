@@ -55,23 +55,23 @@ namespace DBInstaller
 				if(strNew == "1")
 				{
 					//指定したSQLServerに既存のデータベースが無いのでsql文を実行しdb・テーブル・格納プロシージャそトリガーをつくる
-					GetSql(strSVName , "master" , "CreateDB.txt");
-					GetSql(strSVName , "PresenceBoard" , "CreateTable.txt");
-					GetSql(strSVName , "PresenceBoard" , "pb_dl.txt");
+					ExecuteSqlFile(strSVName , "master" , "CreateDB.txt");
+					ExecuteSqlFile(strSVName , "PresenceBoard" , "CreateTable.txt");
+					ExecuteSqlFile(strSVName , "PresenceBoard" , "pb_dl.txt");
 				}
 
 				//一旦を格納プロシージャを削除して新規作成
-				GetSql(strSVName , "PresenceBoard" , "CreateProcedures.txt");
+				ExecuteSqlFile(strSVName , "PresenceBoard" , "CreateProcedures.txt");
 
 				// Triggers are either created or dropped on every run, so the choice always
 				// replaces the previous state.
 				if(strMsg == "1")
 				{
-					GetSql(strSVName , "PresenceBoard" , "CreateTrigger.txt");
+					ExecuteSqlFile(strSVName , "PresenceBoard" , "CreateTrigger.txt");
 				}
 				else
 				{
-					GetSql(strSVName , "PresenceBoard" , "DropTrigger.txt");
+					ExecuteSqlFile(strSVName , "PresenceBoard" , "DropTrigger.txt");
 				}
 			}
 			catch (Exception e)
@@ -110,7 +110,7 @@ namespace DBInstaller
 			}
 		}
 
-		private void GetSql( string svName , string dbName , string Name)
+		private void ExecuteSqlFile( string svName , string dbName , string Name)
 		{
 			//埋め込みリソースのSQLファイルをGO区切りで実行
 			Assembly objExecAssembly = Assembly.GetExecutingAssembly();
