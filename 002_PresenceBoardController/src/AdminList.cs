@@ -114,8 +114,8 @@ namespace PresenceBoard.Controller
 			{
 				// Single quotes are doubled so that the ID stays a literal inside the
 				// DataTable.Select filter. A null employeeID throws here.
-				string sorter = @"EmployeeID='" + employeeID.Replace("'","''") + "'";
-				DataRow[] dr = dt.Select(sorter);
+				string filter = @"EmployeeID='" + employeeID.Replace("'","''") + "'";
+				DataRow[] dr = dt.Select(filter);
 				result = dr.Length > 0;
 			}
 

@@ -80,14 +80,14 @@ namespace PresenceBoard.Controller
 		/// <summary>
 		/// 社員が存在はするか
 		/// </summary>
-		/// <param name="strEmployeeName">社員名</param>
+		/// <param name="strEmployeeID">社員ID</param>
 		/// <returns></returns>
-		public bool IsEmployee(string strEmployeeName)
+		public bool IsEmployee(string strEmployeeID)
 		{
 			bool blnCor = false;
 
 			Employees employees = new Employees();
-			DataSet ds = employees.GetDetail(strEmployeeName);
+			DataSet ds = employees.GetDetail(strEmployeeID);
 			
 			if(ds != null){
 				DataTable dt = ds.Tables["Employees"];
