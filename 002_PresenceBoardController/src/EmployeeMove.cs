@@ -27,10 +27,7 @@ namespace PresenceBoard.Controller
 		{
 			get
 			{
-				bool bol = true;
-				// Compares the parsed flag with true, so a missing or unparseable parameter reads
-				// as false.
-				return this.RequestParams.IsReload == bol;
+				return this.RequestParams.IsReload;
 			}
 		}
 		

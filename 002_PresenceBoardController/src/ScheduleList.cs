@@ -45,7 +45,6 @@ namespace PresenceBoard.Controller
 		public bool Update(ScheduleItem item)
 		{
 			bool bolIsUpdated = false;
-			string orgID = this.RequestParams.OrganizationID;
 
 			DataSet ds = this.GetList();
 

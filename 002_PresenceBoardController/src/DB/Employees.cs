@@ -42,7 +42,7 @@ namespace PresenceBoard.Controller.DB
 
 			SqlParameter[] param = {
 									   spc.CreateReturnParam("@RETURN_VALUE", SqlDbType.Int, 4),
-									   spc.CreateInParam("@TitleID", SqlDbType.UniqueIdentifier, 16, (object)gTitleID)
+									   spc.CreateInParam("@TitleID", SqlDbType.UniqueIdentifier, 16, gTitleID)
 								   };
 
 			this.RunParameters = param;
@@ -95,7 +95,7 @@ namespace PresenceBoard.Controller.DB
 
 			SqlParamCreater spc = new SqlParamCreater();
 			SqlParameter[] param = {
-									   spc.CreateInParam("@TitleID", SqlDbType.UniqueIdentifier, 16, (object)gTitleID),
+									   spc.CreateInParam("@TitleID", SqlDbType.UniqueIdentifier, 16, gTitleID),
 									   spc.CreateInParam("@OrgID", SqlDbType.NVarChar, 10, strOrgID)
 								   };
 
