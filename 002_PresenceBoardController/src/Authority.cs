@@ -128,13 +128,13 @@ namespace PresenceBoard.Controller
 			if(adminLevel > 0){
 				switch(adminLevel){
 					// Levels 5 and 4 both map to AdminHigh. Any other positive level stays Other.
-					case 5:
+					case (int)AuthorityLevel.AdminHigh:
 						level = AuthorityLevel.AdminHigh;
 						break;
-					case 4:
+					case (int)AuthorityLevel.AdminMiddle:
 						level = AuthorityLevel.AdminHigh;
 						break;
-					case 3:
+					case (int)AuthorityLevel.AdminLow:
 						level = AuthorityLevel.AdminLow;
 						break;
 				}
@@ -166,7 +166,7 @@ namespace PresenceBoard.Controller
 			// The configured system administrator gets level 5 without a database lookup. The
 			// comparison ignores case.
 			if(systemAdmin != null && strUserID.ToUpper() == systemAdmin.ToUpper()){
-				adminLevel = 5;
+				adminLevel = (int)AuthorityLevel.AdminHigh;
 			} else {			
 				Admins admins = new Admins();
 				DataSet ds = admins.GetList();

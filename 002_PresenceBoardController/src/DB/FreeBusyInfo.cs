@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 
 using PresenceBoard.DataComponent;
 using PresenceBoard.Controller.Item;
+using PresenceBoard.Controller.Consts;
 
 namespace PresenceBoard.Controller.DB
 {
@@ -55,10 +56,10 @@ namespace PresenceBoard.Controller.DB
 
 				for(int cnt = 0; cnt < freebusy.Length; cnt++)
 				{
-					value = int.Parse(freebusy.Substring(cnt, 1).ToString());
+					value = int.Parse(freebusy.Substring(cnt, 1));
 
-					// A digit above 3 ends the scan with mtg left at 0, so no overlay.
-					if (value > 3)
+					// A digit above INT_BE_OUT_SCHEDULE ends the scan with mtg left at 0, so no overlay.
+					if (value > FreeBusy.INT_BE_OUT_SCHEDULE)
 					{
 						break;
 					}
@@ -92,15 +93,15 @@ namespace PresenceBoard.Controller.DB
 
 					if(pos > itemPos)
 					{
-						if (mtg == 1)
+						if (mtg == FreeBusy.INT_TENTATIVE_SCHEDULE)
 						{
 							item.Condition = "仮の予定(M)";
 						}
-						else if (mtg == 2)
+						else if (mtg == FreeBusy.INT_HAS_SCHEDULE)
 						{
 							item.Condition = "予定あり(M)";
 						}
-						else if (mtg == 3)
+						else if (mtg == FreeBusy.INT_BE_OUT_SCHEDULE)
 						{
 							item.Condition = "外出中(M)";
 						}
