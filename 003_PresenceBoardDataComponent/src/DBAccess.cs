@@ -212,16 +212,16 @@ namespace PresenceBoard.DataComponent
 			// returns null.
 			daData.SelectCommand = GetCommand(strSpNameSelect, SelectSqlParams);
 			
-			DataSet dsStage1 = new DataSet();
+			DataSet dsData = new DataSet();
 			try
 			{
 				//Get data
 				conDB.Open();
 				// The rows go into a table named by TableName.
-				daData.Fill(dsStage1, strTableName);
+				daData.Fill(dsData, strTableName);
 				conDB.Close();
 
-				return dsStage1;
+				return dsData;
 			}
 			catch(Exception ex)
 			{

@@ -63,10 +63,8 @@ namespace PresenceBoard.DataComponent
 
 			try                  
 			{
-				string uriRequest = null;
-
 				//add the basic components of the request
-				uriRequest = pubUrl + "?Cmd=freebusy";
+				string uriRequest = pubUrl + "?Cmd=freebusy";
 				// The local time is formatted with a literal Z and seconds forced to 00. It is not
 				// converted to UTC first, so pass UTC values.
 				uriRequest += "&start=" + dtStart.ToString("yyyy-MM-ddTHH:mm:00Z");
