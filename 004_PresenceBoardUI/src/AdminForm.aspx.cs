@@ -216,10 +216,10 @@ namespace PresenceBoard.UI
 			dgAdmins.Attributes.Add("frame", "below");  
 			dgAdmins.Attributes.Add("border", "1");
 
-			foreach(DataGridItem ItemX in dgAdmins.Items )
+			foreach(DataGridItem dgi in dgAdmins.Items )
 			{
-				ItemX.Attributes.Add("onClick",this.Page.GetPostBackEventReference(ItemX.Cells[0].Controls[0],ItemX.ItemIndex.ToString()));
-				ItemX.Attributes.Add("style", "cursor:hand;overflow:hidden;");
+				dgi.Attributes.Add("onClick",this.Page.GetPostBackEventReference(dgi.Cells[0].Controls[0],dgi.ItemIndex.ToString()));
+				dgi.Attributes.Add("style", "cursor:hand;overflow:hidden;");
 			}
 		}
 

@@ -68,9 +68,9 @@ namespace PresenceBoard.UI
 			if(topCont.RequestParams.MainFrameUrl == null && topCont.RequestParams.OrganizationID == null){
 				//社員IDの取得
 				string		runUser = null;
-				int			flagStart = Context.User.Identity.Name.LastIndexOf("\\");
-				if(flagStart > 0){
-					runUser = Context.User.Identity.Name.Substring(flagStart+1);
+				int			nDelimiter = Context.User.Identity.Name.LastIndexOf("\\");
+				if(nDelimiter > 0){
+					runUser = Context.User.Identity.Name.Substring(nDelimiter+1);
 				}else{
 					runUser = Context.User.Identity.Name;
 				}

@@ -101,10 +101,10 @@ namespace PresenceBoard.UI
 		/// <param name="type"></param>
 		private void CreateTable(DataRow dr, AuthorityLevel type)
 		{
-			foreach(DataColumn dt in dr.Table.Columns)
+			foreach(DataColumn dc in dr.Table.Columns)
 			{
-				if(dr[dt.ColumnName]== null || dr[dt.ColumnName].ToString().Length < 1)
-				dr[dt.ColumnName] = "&nbsp;";
+				if(dr[dc.ColumnName]== null || dr[dc.ColumnName].ToString().Length < 1)
+				dr[dc.ColumnName] = "&nbsp;";
 			}
 			//写真表動処理
 			if(dr["AllowPict"].ToString()=="1")

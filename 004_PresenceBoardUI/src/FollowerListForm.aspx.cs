@@ -119,10 +119,10 @@ namespace PresenceBoard.UI
 			Url href = new Url(this.Request);
 
 			string strPageName   = "EmployeeInfoForm.aspx";
-			string strQueryString = href.Query.EmployeeID;
+			string strEmployeeID = href.Query.EmployeeID;
 			// Query values are escaped before being placed inside the double-quoted JavaScript
 			// literals.
-			this.btnBack.Attributes.Add("onClick","javascript: PageShow(\"" + strPageName + "\", \"" + JsStringEncode(strQueryString) + "\", \"\", \"" + JsStringEncode(href.Query.MainFrameUrl) + "\");return false");
+			this.btnBack.Attributes.Add("onClick","javascript: PageShow(\"" + strPageName + "\", \"" + JsStringEncode(strEmployeeID) + "\", \"\", \"" + JsStringEncode(href.Query.MainFrameUrl) + "\");return false");
 		}
 
 		private static string JsStringEncode(string s)

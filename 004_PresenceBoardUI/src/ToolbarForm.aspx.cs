@@ -55,28 +55,28 @@ namespace PresenceBoard.UI
 		{
 			this.hlHelp.PreRender += new System.EventHandler(this.hlHelp_PreRender);
 			this.hlHelp.Load += new System.EventHandler(this.Icon_OnLoad);
-			this.hlMyBackImg.PreRender += new System.EventHandler(this.pnlBar_PreRender);
+			this.hlMyBackImg.PreRender += new System.EventHandler(this.Icon_PreRender);
 			this.hlMyBackImg.Load += new System.EventHandler(this.Icon_OnLoad);
-			this.hlSearchImg.PreRender += new System.EventHandler(this.pnlBar_PreRender);
+			this.hlSearchImg.PreRender += new System.EventHandler(this.Icon_PreRender);
 			this.hlSearchImg.Load += new System.EventHandler(this.Icon_OnLoad);
 			this.hlReloadImg.Load += new System.EventHandler(this.Icon_OnLoad);
-			this.hlIntraImg.PreRender += new System.EventHandler(this.pnlBar_PreRender);
+			this.hlIntraImg.PreRender += new System.EventHandler(this.Icon_PreRender);
 			this.hlIntraImg.Load += new System.EventHandler(this.Icon_OnLoad);
-			this.hlInternetImg.PreRender += new System.EventHandler(this.pnlBar_PreRender);
+			this.hlInternetImg.PreRender += new System.EventHandler(this.Icon_PreRender);
 			this.hlInternetImg.Load += new System.EventHandler(this.Icon_OnLoad);
-			this.hlEditEmpInfoImg.PreRender += new System.EventHandler(this.pnlBar_PreRender);
+			this.hlEditEmpInfoImg.PreRender += new System.EventHandler(this.Icon_PreRender);
 			this.hlEditEmpInfoImg.Load += new System.EventHandler(this.Icon_OnLoad);
-			this.hlEditEmpOrderImg.PreRender += new System.EventHandler(this.pnlBar_PreRender);
+			this.hlEditEmpOrderImg.PreRender += new System.EventHandler(this.Icon_PreRender);
 			this.hlEditEmpOrderImg.Load += new System.EventHandler(this.Icon_OnLoad);
-			this.hlEditAdminImg.PreRender += new System.EventHandler(this.pnlBar_PreRender);
+			this.hlEditAdminImg.PreRender += new System.EventHandler(this.Icon_PreRender);
 			this.hlEditAdminImg.Load += new System.EventHandler(this.Icon_OnLoad);
-			this.hlEditOrgImg.PreRender += new System.EventHandler(this.pnlBar_PreRender);
+			this.hlEditOrgImg.PreRender += new System.EventHandler(this.Icon_PreRender);
 			this.hlEditOrgImg.Load += new System.EventHandler(this.Icon_OnLoad);
-			this.hlEditTitleImg.PreRender += new System.EventHandler(this.pnlBar_PreRender);
+			this.hlEditTitleImg.PreRender += new System.EventHandler(this.Icon_PreRender);
 			this.hlEditTitleImg.Load += new System.EventHandler(this.Icon_OnLoad);
-			this.hlMaintenanceImg.PreRender += new System.EventHandler(this.pnlBar_PreRender);
+			this.hlMaintenanceImg.PreRender += new System.EventHandler(this.Icon_PreRender);
 			this.hlMaintenanceImg.Load += new System.EventHandler(this.Icon_OnLoad);
-			this.hlNormalImg.PreRender += new System.EventHandler(this.pnlBar_PreRender);
+			this.hlNormalImg.PreRender += new System.EventHandler(this.Icon_PreRender);
 			this.hlNormalImg.Load += new System.EventHandler(this.Icon_OnLoad);
 			this.Load += new System.EventHandler(this.Page_Load);
 		}
@@ -160,11 +160,11 @@ namespace PresenceBoard.UI
 		}
 
 		/// <summary>
-		/// pnlBarのPreRender 時 
+		/// 各アイコンのPreRender 時 
 		/// ◎わが部署アイコンのNavigateURLを設定
 		/// ◎各アイコンのNavigateURLを設定
 		/// </summary>
-		private void pnlBar_PreRender(object sender, System.EventArgs e)
+		private void Icon_PreRender(object sender, System.EventArgs e)
 		{
 			// ユーザ情報を取得する
 			string strLogonName = Page.User.Identity.Name;

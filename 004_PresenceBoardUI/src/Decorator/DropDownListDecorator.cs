@@ -41,10 +41,10 @@ namespace PresenceBoard.UI.Decorator
 			set
 			{
 				// An unknown value leaves the current selection unchanged rather than failing.
-				ListItem intIdx = ddlSelect.Items.FindByValue(value);
-				if (intIdx != null)
+				ListItem item = ddlSelect.Items.FindByValue(value);
+				if (item != null)
 				{
-					ddlSelect.SelectedIndex = ddlSelect.Items.IndexOf(intIdx);
+					ddlSelect.SelectedIndex = ddlSelect.Items.IndexOf(item);
 				}
 			}
 		}

@@ -125,37 +125,37 @@ namespace PresenceBoard.UI.Deginer
 			// Maps a column key to the title, display text, initial selection and list type for a
 			// drop-down row. dr must contain the columns read for that key, otherwise the indexer
 			// throws. DBNull values become "" through ToString.
-			DDLTableRowConfig DDLTableRowConfig = new DDLTableRowConfig();
+			DDLTableRowConfig config = new DDLTableRowConfig();
 
 			switch (key)
 			{
 				case "OrgID":
-					DDLTableRowConfig.Title = "組織";
-					DDLTableRowConfig.EmployeeInfoValue = dr["OrgName"].ToString();
-					DDLTableRowConfig.DropDownSelectText = dr["OrgID"].ToString();
-					DDLTableRowConfig.DownListType = DdlType.ORGANIZATION;
+					config.Title = "組織";
+					config.EmployeeInfoValue = dr["OrgName"].ToString();
+					config.DropDownSelectText = dr["OrgID"].ToString();
+					config.DownListType = DdlType.ORGANIZATION;
 					break;
 				case "ManagerID":
-					DDLTableRowConfig.Title = "上長";
+					config.Title = "上長";
 					// Manager has no name column here, so the displayed value is the ID itself.
-					DDLTableRowConfig.EmployeeInfoValue = dr["ManagerID"].ToString();
-					DDLTableRowConfig.DropDownSelectText = dr["ManagerID"].ToString();
-					DDLTableRowConfig.DownListType = DdlType.EMPLOYEE;
+					config.EmployeeInfoValue = dr["ManagerID"].ToString();
+					config.DropDownSelectText = dr["ManagerID"].ToString();
+					config.DownListType = DdlType.EMPLOYEE;
 					break;
 				case "TitleID":
-					DDLTableRowConfig.Title = "タイトル";
-					DDLTableRowConfig.EmployeeInfoValue = dr["TitleName"].ToString();
-					DDLTableRowConfig.DropDownSelectText = dr["TitleID"].ToString();
-					DDLTableRowConfig.DownListType = DdlType.TITLES;
+					config.Title = "タイトル";
+					config.EmployeeInfoValue = dr["TitleName"].ToString();
+					config.DropDownSelectText = dr["TitleID"].ToString();
+					config.DownListType = DdlType.TITLES;
 					break;
 				// Any unrecognised key returns null, so callers must check before using the
 				// result.
 				default:
-					DDLTableRowConfig = null;
+					config = null;
 					break;
 			}
 
-			return DDLTableRowConfig;
+			return config;
 		}
 
 		#endregion

@@ -20,12 +20,12 @@ namespace PresenceBoard.UI.Deginer
 
 		private CustomValidatorLength cvl=null;
 
-		public EmployeeTextTableRow(string title, string text, string strExpression, int maxlength, string msg,string key,bool msutedit)
+		public EmployeeTextTableRow(string title, string text, string strExpression, int maxlength, string msg,string key,bool mustEdit)
 			: base(title, text, key)
 		{
 			this.strValidationExpression = strExpression;
 			this.strErrorMsg = msg;
-			if (msutedit)
+			if (mustEdit)
 			{
 				// A red asterisk in the middle cell marks the field as required.
 				this.MiddleCell.Text = "<font size=\"1\" color=\"red\">*</font>";
@@ -61,7 +61,7 @@ namespace PresenceBoard.UI.Deginer
 				rex.EnableClientScript = false;
 				this.RightCell.Controls.Add(rex);
 			}
-			if (msutedit)
+			if (mustEdit)
 			{
 				RequiredFieldValidator req = new RequiredFieldValidator();
 				req.ControlToValidate = this.txtValue.ID;
