@@ -223,7 +223,7 @@ namespace PresenceBoard.UI
 			{
 				// Clicking anywhere in a row posts back as the first control of the first cell,
 				// with the row index as argument.
-				dgi.Attributes.Add("onClick",this.Page.GetPostBackEventReference( ( (TableCell)dgi.Cells[0]).Controls[0] ,dgi.ItemIndex.ToString())  );
+				dgi.Attributes.Add("onClick",this.Page.GetPostBackEventReference( dgi.Cells[0].Controls[0] ,dgi.ItemIndex.ToString())  );
 				dgi.Attributes.Add("style","cursor:hand;overflow:hidden;");
 			}
 		}

@@ -95,7 +95,7 @@ namespace PresenceBoard.UI
 				throw new Exception("現在のログインユーザーでは、ページは見れません。");
 			}
 			dvOrgs = new DataView();
-			cont.IsShowRoot = (bool)chkShowRoot.Checked;
+			cont.IsShowRoot = chkShowRoot.Checked;
 			if (cont.RequestParams.IsReload && !IsPostBack)
 			{
 				dvOrgs.Table = cont.GetNewTable("Organizations");
@@ -314,7 +314,7 @@ namespace PresenceBoard.UI
 		{
 			//　必須チェック
 			if (IsBlank(txtOrgID, "組織ID")) return true;
-			if (IsMatch(txtOrgID, "組織ID")) return true;
+			if (IsZero(txtOrgID, "組織ID")) return true;
 			if (IsMatch(txtOrgID, @"[\\\<\>\+\?\#\&\'\""\s]", @"組織IDに \ < > + ? # & ' "" は登録できません。")) return true;
 			if (isAdd && IsOrgIDExist()) return true;
 
@@ -332,7 +332,7 @@ namespace PresenceBoard.UI
 			return false;
 		}
 
-		private bool IsMatch(TextBox sender, string title)
+		private bool IsZero(TextBox sender, string title)
 		{
 			if(sender.Text == "0")
 			{

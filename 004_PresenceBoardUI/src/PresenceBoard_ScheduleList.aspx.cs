@@ -168,7 +168,7 @@ namespace PresenceBoard.UI
 					if(Request["selEmpId"] != "" && Request["selEmpId"] == empId )
 					{
 						dgScheduleList.SelectedIndex=di.ItemIndex;
-						strEmpID = (string) Request["selEmpID"];
+						strEmpID = Request["selEmpID"];
 					}
 					else if((Request["selEmpId"] == null || Request["selEmpId"] == "") && empId == CurrentEmployee)
 					{
@@ -192,7 +192,7 @@ namespace PresenceBoard.UI
 					if(Request["selEmpId"] != "" && Request["selEmpId"] == empId )
 					{
 						dgScheduleList.SelectedIndex=di.ItemIndex;
-						strEmpID = (string) Request["selEmpID"];
+						strEmpID = Request["selEmpID"];
 					}
 
 					di.ForeColor = Color.Green;

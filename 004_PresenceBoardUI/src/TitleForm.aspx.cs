@@ -83,9 +83,6 @@ namespace PresenceBoard.UI
 		/// </summary>
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			// アプリケーションの検索用にインスタンスを作る
-			ApplicationList contApp = new ApplicationList();
-
 			// 評価するアカウントを設定してインスタンスを作成
 			Authority auth = new Authority(Page.User.Identity.Name);
 
@@ -141,8 +138,7 @@ namespace PresenceBoard.UI
 		{
 			// 表示順番の交換処理
 			int temp = (int)drv1["TitleOrder"];
-			int temp2 = (int)drv2["TitleOrder"];
-			drv1["TitleOrder"] = temp2 ;
+			drv1["TitleOrder"] = drv2["TitleOrder"];
 			drv2["TitleOrder"] = temp;
 		}
 		#endregion

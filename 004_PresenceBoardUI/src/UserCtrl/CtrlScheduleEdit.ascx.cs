@@ -115,9 +115,6 @@ namespace PresenceBoard.UI.UserCtrl
 		// Updateボタンのクリック時イベントハンドラ
 		private void btnUpdate_Click(object sender, System.EventArgs e)
 		{
-			// Controller
-			PresenceBoard.Controller.ScheduleList	cont	= new PresenceBoard.Controller.ScheduleList();
-
 			// パラメータをまとめて渡す
 			EventArgsScheduleUpdate	eu	= new EventArgsScheduleUpdate();
 

@@ -140,10 +140,10 @@ namespace PresenceBoard.UI.WebService
  
             if(System.Text.RegularExpressions.Regex.IsMatch(time, @"^[0-2][0-9]:[03][0]$"))
             {
-                if(int.Parse(time.Substring(0,2).ToString())<24)
+                if(int.Parse(time.Substring(0,2))<24)
                     result = true;
             }
-            if( time.ToUpper() == "NR".ToUpper())
+            if( time.ToUpper() == "NR")
             {
                 result = true;
             }
