@@ -285,12 +285,12 @@ namespace PresenceBoardManager
 			switch(type)
 			{
 				case XmlType.XML_EXCEL2002_TYPE:
-					XmlExcel2002Reader reader1 = new XmlExcel2002Reader(filePath);
-					dsBalkLoad = reader1.XMLBalkDataSet();
+					XmlExcel2002Reader excelReader = new XmlExcel2002Reader(filePath);
+					dsBalkLoad = excelReader.XMLBalkDataSet();
 					break;
 				case XmlType.XML_PBSTANDARD_TYPE:
-					XmlPBStandardReader reader2 = new XmlPBStandardReader(filePath);
-					dsBalkLoad = reader2.XMLBalkDataSet();
+					XmlPBStandardReader standardReader = new XmlPBStandardReader(filePath);
+					dsBalkLoad = standardReader.XMLBalkDataSet();
 					break;
 			}
 			// BalkInsert does not accept READY_DATA. Something outside this class must move the

@@ -311,18 +311,18 @@ namespace PresenceBoardManager
 					string path = System.Windows.Forms.Application.StartupPath;
 					path += @"\" + logFile;
 					this.Logger(path,errorMessage);
-					string point;
-					point = "不適切なデータを発見したため、処理を中断しました。";
-					point += "詳しくは、ログファイル（" + path + ")を参照してください。";
-					MessageBox.Show(point);
+					string msg;
+					msg = "不適切なデータを発見したため、処理を中断しました。";
+					msg += "詳しくは、ログファイル（" + path + ")を参照してください。";
+					MessageBox.Show(msg);
 				}
 
 			}catch(Exception ex){
 
 				//エラー発生時に情報が足りないので、詳しく表示するようにしておく。
 				
-				string point;
-				point = "エラーが発生しました。\r\n";
+				string msg;
+				msg = "エラーが発生しました。\r\n";
 				if (app.CurrentState == BalkLoadData.State.UPDATE_ADMIN || 
 					app.CurrentState == BalkLoadData.State.UPDATE_EMPLOYEE || 
 					app.CurrentState == BalkLoadData.State.UPDATE_ORGANIZATION || 
@@ -330,12 +330,12 @@ namespace PresenceBoardManager
 				{
 					// CurrentUpdatingRow is read only in the UPDATE_* states, where a row is being
 					// written. In the read and check states it is not consulted.
-					point += "更新中のレコード：" + app.CurrentUpdatingRow.RowError + "\r\n";
+					msg += "更新中のレコード：" + app.CurrentUpdatingRow.RowError + "\r\n";
 				}
-				point += "詳細情報：" + ex.Message;
+				msg += "詳細情報：" + ex.Message;
 				
 				//エラーを表示する。
-				MessageBox.Show(point);
+				MessageBox.Show(msg);
 			}
 			// Runs after success, validation failure and exceptions alike, so the next run gets a
 			// new BalkLoadData with UseAD read again from the checkbox.
@@ -425,77 +425,77 @@ namespace PresenceBoardManager
 
 		private string GetStateMessage()
 		{
-			string ret2 = null;
+			string ret = null;
 			switch (this.app.CurrentState)
 			{
 				case BalkLoadData.State.CREATE_TABLE:
-					ret2 = "バルクアップロード用テーブルを作成しています。";
+					ret = "バルクアップロード用テーブルを作成しています。";
 					break;
 			
 				case BalkLoadData.State.LOAD_AD_DATA:
-					ret2 = "Active Directoryの情報を取得しています。";
+					ret = "Active Directoryの情報を取得しています。";
 					break;
 
 				case BalkLoadData.State.LOAD_XML_TO_DATASET:
-					ret2 = "XMLデータをDataSetに展開しています。";
+					ret = "XMLデータをDataSetに展開しています。";
 					break;
 
 				case BalkLoadData.State.READ_XML_FILE:
-					ret2 = "XMLファイルからXMLデータをロードしています。";
+					ret = "XMLファイルからXMLデータをロードしています。";
 					break;
 
 				case BalkLoadData.State.READ_XSL_FILE:
-					ret2 = "XSLファイルからXSLデータをロードしています。";
+					ret = "XSLファイルからXSLデータをロードしています。";
 					break;
 
 				case BalkLoadData.State.READY_DATA:
-					ret2 = "XMLデータロード処理を完了しました。";
+					ret = "XMLデータロード処理を完了しました。";
 					break;
 
 				case BalkLoadData.State.READY_INIT:
-					ret2 = "";
+					ret = "";
 					break;
 
 				case BalkLoadData.State.RENAME_TABLE:
-					ret2 = "";
+					ret = "";
 					break;
 
 				case BalkLoadData.State.TRANSLATE_XML:
-					ret2 = "XMLデータをDataSet用に変換しています。";
+					ret = "XMLデータをDataSet用に変換しています。";
 					break;
 
 				case BalkLoadData.State.UPDATE_ADMIN:
-					ret2 = "アドミン情報テーブルを更新しています。";
+					ret = "アドミン情報テーブルを更新しています。";
 					break;
 
 				case BalkLoadData.State.UPDATE_EMPLOYEE:
-					ret2 = "社員情報テーブルを更新しています。";
+					ret = "社員情報テーブルを更新しています。";
 					break;
 
 				case BalkLoadData.State.UPDATE_ORGANIZATION:
-					ret2 = "組織情報テーブルを更新しています。";
+					ret = "組織情報テーブルを更新しています。";
 					break;
 
 				case BalkLoadData.State.UPDATE_TITLE:
-					ret2 = "役職テーブルを更新しています。";
+					ret = "役職テーブルを更新しています。";
 					break;
 				case BalkLoadData.State.CHK_ADMINS:
-					ret2 = "アドミニデータの妥当性チェックを行っています。";
+					ret = "アドミニデータの妥当性チェックを行っています。";
 					break;
 				case BalkLoadData.State.CHK_EMPLOYEES:
-					ret2 = "社員データの妥当性チェックを行っています。";
+					ret = "社員データの妥当性チェックを行っています。";
 					break;
 
 				case BalkLoadData.State.CHK_ORGS:
-					ret2 = "組織データの妥当性チェックを行っています。";
+					ret = "組織データの妥当性チェックを行っています。";
 					break;
 
 				case BalkLoadData.State.CHK_TITLES:
-					ret2 = "タイトル(役職)データの妥当性チェックを行っています。";
+					ret = "タイトル(役職)データの妥当性チェックを行っています。";
 					break;
 
 			}
-			return ret2;
+			return ret;
 		}
 
 

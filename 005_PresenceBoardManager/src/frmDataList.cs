@@ -399,7 +399,7 @@ namespace PresenceBoardManager {
             this.Menu = this.menu;
             this.Name = "FrmDataList";
             this.Text = "PresenceBoard 管理ツール";
-            this.Load += new System.EventHandler(this.frmDbBackUp_Load);
+            this.Load += new System.EventHandler(this.FrmDataList_Load);
             this.tabList.ResumeLayout(false);
             this.tabOrgs.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.dgOrg)).EndInit();
@@ -460,7 +460,7 @@ namespace PresenceBoardManager {
 				}
 			}
 		}
-		private void frmDbBackUp_Load(object sender, System.EventArgs e) {
+		private void FrmDataList_Load(object sender, System.EventArgs e) {
 			FrmRefresh(sender);
 		}
 		private void App_StateChange(object sender, System.EventArgs e){

@@ -151,7 +151,7 @@ namespace PresenceBoardManager.View
 		private string GetEditedInfo( string strTableName, string strLogID, string strCommand, string strDateTime )
 		{
 			string strInfo = "";
-			bool bFlag = false;
+			bool bChanged = false;
 			// The LogID from the list row picks out the detail row; if there is no match, nothing
 			// is shown for that entry.
 			DataRow[] drs = dsLogs.Tables["PBLOG" + strTableName].Select( "LogID='" + strLogID + "'" );
@@ -164,30 +164,30 @@ namespace PresenceBoardManager.View
 					{
 						//コマンド逆転
 						string strColumnName = ( strCommand == "DELETE" ) ? dc.ColumnName + "_OLD" : dc.ColumnName;
-						string strVal1 = drs[0][strColumnName].ToString();
-						string strVal2 = drs[0][dc.ColumnName + "_OLD"].ToString();
-						if( strVal1 != strVal2 )
-							bFlag = true;
+						string strValue = drs[0][strColumnName].ToString();
+						string strOldValue = drs[0][dc.ColumnName + "_OLD"].ToString();
+						if( strValue != strOldValue )
+							bChanged = true;
 
 						if( strCommand == "INSERT" || strCommand == "DELETE" )
 						{
-							strInfo += new HtmlTag( strVal1 ).Td( 1, "#fdf5e6", "" );;
+							strInfo += new HtmlTag( strValue ).Td( 1, "#fdf5e6", "" );;
 						}
-						else if( strCommand == "UPDATE" && strVal1 != strVal2 )
+						else if( strCommand == "UPDATE" && strValue != strOldValue )
 						{
 							// A changed UPDATE value is shown in red as new(old).
-							strInfo += new HtmlTag( new HtmlTag( strVal1 + "(" + strVal2 + ")" ).FONT( 3, "Red" ) ).Td( 1, "#fdf5e6", "" );
+							strInfo += new HtmlTag( new HtmlTag( strValue + "(" + strOldValue + ")" ).FONT( 3, "Red" ) ).Td( 1, "#fdf5e6", "" );
 						}
 						else
 						{
-							strInfo += new HtmlTag( strVal2 ).Td( 1, "#fdf5e6", "" );;
+							strInfo += new HtmlTag( strOldValue ).Td( 1, "#fdf5e6", "" );;
 						}
 					}
 				}
 			}
 			// An UPDATE in which every shown column is unchanged produces no row, so the section
 			// count can be higher than the number of rows listed.
-			if( bFlag || strCommand != "UPDATE" )
+			if( bChanged || strCommand != "UPDATE" )
 			{
 				strInfo += new HtmlTag( DateTime.Parse( strDateTime ).TimeOfDay.ToString() ).Td( 1, "#fdf5e6", "" );;
 				return new HtmlTag( strInfo ).Tr();

@@ -11,7 +11,7 @@ namespace PresenceBoardManager.View
 	public abstract class ControlsDecorator
 	{
 		// アクティブな表示状態
-		private ViewState strState;
+		private ViewState viewState;
 		/// <summary>
 		/// The controls this decorator writes to; they are shared with the form.
 		/// </summary>
@@ -94,8 +94,8 @@ namespace PresenceBoardManager.View
 		/// </summary>
 		protected ViewState State
 		{
-			get {return this.strState;}
-			set { this.strState = value;}
+			get {return this.viewState;}
+			set { this.viewState = value;}
 		}
 
 		/// <summary>
